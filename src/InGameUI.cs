@@ -1,5 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
+using GameDataEditor;
 using UnityEngine.Events;
 using UnityEngine.UI;
 

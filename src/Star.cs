@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameDataEditor;
 using DG.Tweening;
 
 public class Star : MonoBehaviour {

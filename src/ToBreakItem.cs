@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameDataEditor;
 
 public class ToBreakItem : MonoBehaviour
 {
