@@ -45,6 +45,7 @@ public static class Menus
     {
         LanguageChoose choose = Build.Obj("LanguageChoose", null, Vector3.zero).AddComponent<LanguageChoose>();
         Transform canvas = Canvas();
+        Build.Say(canvas, "Title", "t_Language");
         Build.Button(canvas, "Cn", choose.Cn);
         Build.Button(canvas, "En", choose.En);
     }
@@ -120,6 +121,7 @@ public static class Menus
         GameObject root = Build.Obj("Garage", null, Vector3.zero);
         Garage garage = root.AddComponent<Garage>();
         garage.carMakerPoint = Build.Obj("CarMakerPoint", root.transform, Vector3.zero).transform;
+        Build.Box(Build.Obj("Floor", root.transform, new Vector3(0, -0.5f, 0)), new Vector3(10, 1, 10), false, "Road");
         Transform canvas = Build.Node("Canvas", root.transform).transform;
         garage.pageText = Build.Label(canvas, "PageText");
         garage.carName = Build.Label(canvas, "CarName");

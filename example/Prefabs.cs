@@ -10,7 +10,13 @@ public static class Prefabs
     public static void Register()
     {
         Engine.Prefab("Dialog", Dialog);
-        Engine.Prefab("ExitGame", () => { GameObject panel = Build.Node("ExitGame", null); panel.AddComponent<UnityEngine.UI.Image>(); return panel; });
+        Engine.Prefab("ExitGame", () =>
+        {
+            GameObject panel = Build.Node("ExitGame", null);
+            panel.AddComponent<UnityEngine.UI.Image>();
+            Build.Label(panel.transform, "Info", "EXIT GAME");
+            return panel;
+        });
         foreach (string key in Cars)
         {
             string carName = key;
@@ -57,8 +63,10 @@ public static class Prefabs
         for (int i = 0; i < 4; i++)
         {
             GameObject wheel = Build.Obj(wheels[i], root.transform, at[i]);
+            // The wheels meet the road only through the drive's casts, as wheel colliders do: they send no collisions.
             SphereCollider c = wheel.AddComponent<SphereCollider>();
             c.radius = 0.4f;
+            c.isTrigger = true;
             wheel.AddComponent<MeshRenderer>().sharedMaterial = input.wheelMaterial;
             drive.Wheels.Add(new VehicleController.Wheel { Collider = c, radius = 0.4f });
         }

@@ -36,6 +36,7 @@ public class VehicleController : MonoBehaviour
 	public float steerSpeed = 90;
 	public float brakeDeceleration = 15;
 	public float rollDeceleration = 2;
+	public float wheelSinkSpeed = 5;
 	public Vector3 lowCenterOfMass = new Vector3 (0, -0.5f, 0);
 
 	private float torque = 20;
@@ -93,23 +94,24 @@ public class VehicleController : MonoBehaviour
 	void FixedUpdate ()
 	{
 		// Each wheel casts down from above its centre; a hit within reach of the tyre counts as ground.
+		// A wheel off the ground beside one on it (the wheels come in pairs, left then right) sinks toward
+		// it, so a car left on two wheels rolls back onto four; a car running off a ledge keeps its pitch.
 		int layer = LayerMask.GetMask ("Road");
 		List<Vector3> hits = new List<Vector3> ();
+		bool[] onGround = new bool[Wheels.Count];
 		float rideHeight = 0;
+		int grounded = 0;
 		for (int i = 0; i < Wheels.Count; i++) {
 			Transform w = Wheels [i].Collider.transform;
 			RaycastHit hit;
-			if (Physics.Raycast (w.position + Vector3.up, Vector3.down, out hit, 1.3f + Wheels [i].radius, layer)) {
-				hits.Add (hit.point);
-			} else {
-				hits.Add (w.position - Vector3.up * Wheels [i].radius);
-			}
+			onGround [i] = Physics.Raycast (w.position + Vector3.up, Vector3.down, out hit, 1.3f + Wheels [i].radius, layer);
+			hits.Add (onGround [i] ? hit.point : w.position - Vector3.up * Wheels [i].radius);
+			grounded += onGround [i] ? 1 : 0;
 			rideHeight += Wheels [i].radius - transform.InverseTransformPoint (w.position).y;
 		}
-		int grounded = 0;
 		for (int i = 0; i < Wheels.Count; i++) {
-			if (Vector3.Distance (hits [i], Wheels [i].Collider.transform.position) <= Wheels [i].radius + 0.3f) {
-				grounded++;
+			if (!onGround [i] && (i ^ 1) < Wheels.Count && onGround [i ^ 1]) {
+				hits [i] -= Vector3.up * wheelSinkSpeed * Time.deltaTime;
 			}
 		}
 		isGround = Wheels.Count > 0 && grounded * 2 >= Wheels.Count;
@@ -138,7 +140,10 @@ public class VehicleController : MonoBehaviour
 			return;
 		}
 		transform.rotation = Quaternion.LookRotation (forward, up);
-		transform.position = ground + up * (rideHeight / Wheels.Count);
+		// Only the height follows the ground: the wheels' feet lie straight under them, so the body keeps its place.
+		Vector3 pos = transform.position;
+		pos.y = (ground + up * (rideHeight / Wheels.Count)).y;
+		transform.position = pos;
 		body.angularVelocity = Vector3.zero;
 
 		float speed = Vector3.Dot (body.velocity, transform.forward);

@@ -102,7 +102,7 @@ namespace UnityEngine
             }
 
             foreach (MonoBehaviour mb in Snapshot())
-                if (mb.isActiveAndEnabled) { EnsureStarted(mb); Call(mb, "Update"); }
+                if (mb.isActiveAndEnabled && mb.awoken) { EnsureStarted(mb); Call(mb, "Update"); }
             foreach (MonoBehaviour mb in Snapshot()) RunTimers(mb);
             foreach (MonoBehaviour mb in Snapshot())
                 if (mb.isActiveAndEnabled && mb.started) Call(mb, "LateUpdate");

@@ -102,6 +102,8 @@ namespace UnityEngine
                 copy = CopyHierarchy(source, null, map);
                 foreach (KeyValuePair<object, object> pair in new List<KeyValuePair<object, object>>(map))
                     if (pair.Key is Component c && !(c is Transform)) CopyFields(c, pair.Value, map);
+                foreach (object clone in new List<object>(map.Values))
+                    if (clone is Component c && !(c is Transform)) Engine.ComponentAdded(c);
                 copy.name = source.name + "(Clone)";
                 copy.transform.localPosition = position;
                 copy.transform.localRotation = rotation;

@@ -1,0 +1,75 @@
+using GameDataEditor;
+using UnityEngine;
+using Xunit;
+
+// Job 15: the finish, Time's up and the results; jobs 13 and 21: the camera in the level, its zone, the helicopter.
+public class LevelFinishTests
+{
+    static GDELevelDataData Record(string key)
+    {
+        GDELevelDataData data;
+        Main.Sington().GetGameDate().TryGetCustom(key, out data);
+        return data;
+    }
+
+    [Fact]
+    public void TheFinishShowsTheResultsWithTheMedalAddsTheCoinsKeepsTheBestAndUnlocksTheNextLevel()
+    {
+        InGame game = Drive.Level(1);
+        Main.Sington().level.score = 100000;
+        Drive.Press("OnThrottle");
+        Drive.Until(() => game.gameState == InGame.GameState.Over);
+        Assert.Equal("Finish", Play.Text("Canvas/BigInfoBar/Text"));
+        Engine.Run(6.5f);
+        Assert.True(Drive.Shown("Canvas/GameOver/GameOverButton/NextLevel"));
+        Assert.Equal(game.score.ToString(), Play.Text("Canvas/GameOver/Score"));
+        Assert.Equal("x3", Play.Text("Canvas/GameOver/Stars/Self"));
+        Assert.True(Drive.Shown("Canvas/GameOver/Time/Yes") && Drive.Shown("Canvas/GameOver/Stars/Yes") && Drive.Shown("Canvas/GameOver/Points/Yes"));
+        Assert.Equal(3, Record("level1").nowMedal);
+        Assert.Equal(100000, Record("level1").score);
+        Assert.Equal(game.score, Main.Sington().coins);
+        Assert.True(Record("level2").isUnlock);
+
+        Play.Click("Canvas/GameOver/GameOverButton/NextLevel");
+        Engine.Run(2.5f);
+        Assert.Equal("LevelSelect", Application.loadedLevelName);
+        Assert.Equal(2, Main.Sington().nowLevel);
+    }
+
+    [Fact]
+    public void TimeRunsOutInATimedLevelAndBackToGarageLeavesTheResults()
+    {
+        InGame game = Drive.Level(2);
+        Drive.Until(() => game.gameState == InGame.GameState.Over, 61);
+        Assert.Equal("Time's up", Play.Text("Canvas/BigInfoBar/Text"));
+        Engine.Run(7.5f);
+        Assert.Equal(1, Record("level2").nowMedal);
+        Assert.False(Record("level3").isUnlock);
+        Play.Click("Canvas/GameOver/GameOverButton2/BackGarage");
+        Engine.Run(2.5f);
+        Assert.Equal("Grage", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void TheHelicopterFliesAheadOfTheCarAndTheCameraTakesThePresetOfEachMomentAndZone()
+    {
+        InGame game = Drive.Level(1);
+        SmoothFollow view = game.followCamera;
+        Transform helicopter = GameObject.Find("Helicopter").transform;
+        Drive.Press("Boost");
+        Engine.Run(0.5f);
+        Assert.Equal("CarBoost", view.pointList[view.nowIndex].name);
+        Drive.Release("Boost");
+        Drive.Press("OnThrottle");
+        Engine.Run(3.5f);
+        Assert.Equal("Car0", view.pointList[view.nowIndex].name);
+        Assert.InRange(Drive.At.z - view.transform.position.z, 3, 12);
+        Assert.True(helicopter.position.z > Drive.At.z && helicopter.position.y > 30);
+        Assert.Equal(helicopter.position + new Vector3(0, -30, 0), GameObject.Find("HelicopterShadow").transform.position);
+        Drive.Until(() => !Drive.Car.IsGround());
+        Engine.Frame();
+        Assert.Equal("InAir", view.pointList[view.nowIndex].name);
+        Drive.Until(() => Drive.At.z > 312);
+        Assert.Equal("Car1", view.pointList[view.nowIndex].name);
+    }
+}

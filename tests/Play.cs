@@ -1,0 +1,49 @@
+// Shared by the tests: the game started as the host starts it, on a PlayerPrefs file of its own, with the
+// log kept. The engine is one process-wide loop, so the tests run one at a time.
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+    public static string Prefs;
+    public static readonly List<string> Log = new List<string>();
+
+    /// <summary>A first start: no saved data, English, as the player's first run.</summary>
+    public static void Fresh(bool editor = false)
+    {
+        Prefs = Path.Combine(Path.GetTempPath(), "prefs-" + System.Guid.NewGuid().ToString("N") + ".json");
+        LanguageCtrl.nowLanguage = "En";
+        Start(editor);
+    }
+
+    /// <summary>The game started again on the same saved data.</summary>
+    public static void Start(bool editor = false)
+    {
+        Log.Clear();
+        Engine.Log = Log.Add;
+        Host.Print = Log.Add;
+        Game.Start(Prefs, editor);
+    }
+
+    /// <summary>Loads a scene directly, as the game's own scene change would.</summary>
+    public static void Scene(string name)
+    {
+        Engine.LoadScene(name);
+        Engine.Frame();
+    }
+
+    public static T Find<T>(string path) where T : Component
+    {
+        GameObject go = Host.Find(path);
+        Assert.True(go != null, "nothing at " + path);
+        return go.GetComponent<T>();
+    }
+
+    public static string Text(string path) { return Find<UnityEngine.UI.Text>(path).text; }
+
+    public static void Click(string path) { Assert.True(Host.Click(path), "could not click " + path); }
+}
