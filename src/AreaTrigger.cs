@@ -224,7 +224,7 @@ public class AreaTrigger : MonoBehaviour
         {
             // While fewer than two points exist, adds go through AddCoord so the mesh is rebuilt.
             if (NbCoords <= 1)
-                AddCoord(c);
+                AddCoord(transform.TransformPoint(c));
             else
                 coords.Add(c);
         }
@@ -235,12 +235,12 @@ public class AreaTrigger : MonoBehaviour
 
     public void AddCoord(Vector3 v)
     {
-        // Stored in local space, like every other entry in coords.
-        v = transform.InverseTransformPoint(v);
-
         // don't add points inside the Area
         if (ContainsPoint(v) == true)
             return;
+
+        // Stored in local space, like every other entry in coords.
+        v = transform.InverseTransformPoint(v);
 
         coords.Add(v);
         UpdateArea();

@@ -79,23 +79,15 @@ public class AreaTriggerTests
         Stage.Near(new Vector3(2, 1, 2), mesh.bounds.center);
         Stage.Near(new Vector3(4, 2, 4), mesh.bounds.size);
 
-        // A flat chevron: each cap is two triangles on one ring covering it (area 4, not its hull's 8,
-        // though the hull's ear has the nearest neighbours), and the prism gets one unit of height.
+        // A flat chevron gets one unit of height. Its cap covers it (area 4, not its hull's 8, though the
+        // hull's ear has the nearest neighbours); the second cap is the first on the other ring.
         Vector3[] chevron = { new Vector3(0, 0, 0), new Vector3(4, 0, 2), new Vector3(0, 0, 4), new Vector3(2, 0, 2) };
         mesh = Area(Vector3.zero, chevron).GetComponent<MeshFilter>().sharedMesh;
         Stage.Near(1f, mesh.bounds.size.y);
         int[] tris = mesh.triangles;
-        for (int cap = 0; cap < 2; cap++)
-        {
-            float covered = 0;
-            int ring = tris[cap * 6] / 4;
-            for (int i = cap * 6; i < cap * 6 + 6; i += 3)
-            {
-                Assert.True(tris[i] / 4 == ring && tris[i + 1] / 4 == ring && tris[i + 2] / 4 == ring, "cap triangle off its ring");
-                covered += Area2D(mesh.vertices[tris[i]], mesh.vertices[tris[i + 1]], mesh.vertices[tris[i + 2]]);
-            }
-            Stage.Near(4f, covered);
-        }
+        Stage.Near(4f, Area2D(mesh.vertices[tris[0]], mesh.vertices[tris[1]], mesh.vertices[tris[2]])
+            + Area2D(mesh.vertices[tris[3]], mesh.vertices[tris[4]], mesh.vertices[tris[5]]));
+        Assert.Equal(tris.Take(6).Select(i => (i + 4) % 8).OrderBy(i => i), tris.Skip(6).Take(6).OrderBy(i => i));
         Assert.All(tris.Skip(12), i => Assert.InRange(i, 0, 7));
 
         // Two coords: walls only.
@@ -147,6 +139,14 @@ public class AreaTriggerTests
         Assert.Equal(12, mesh.triangles.Length);
         area.RemoveCoords(1);
         Assert.Equal(2, area.NbCoords);
+
+        // On a moved area a new point still copies the last one, and a world point inside is not added.
+        area = Area(new Vector3(10, 0, 0), new Vector3(1, 0, 1));
+        area.AddNewCoords(1);
+        Assert.Equal(new Vector3(1, 0, 1), area.coords[1]);
+        area = Area(new Vector3(10, 0, 0), Square);
+        area.AddCoord(new Vector3(12, 1, 2));
+        Assert.Equal(4, area.NbCoords);
     }
 
     [Fact]

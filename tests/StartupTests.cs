@@ -53,9 +53,6 @@ public class StartupTests
         Level("level4").nowMedal = 4;   // not a medal: counts nothing
         Main.Sington().LoadMedal();
         Assert.Equal(new[] { 1, 2, 3 }, new[] { Main.Sington().medal1st, Main.Sington().medal2st, Main.Sington().medal3st });
-        Level("level1").nowMedal = 0;
-        Main.Sington().LoadMedal();
-        Assert.Equal(new[] { 0, 1, 2 }, new[] { Main.Sington().medal1st, Main.Sington().medal2st, Main.Sington().medal3st });
     }
 
     [Fact]

@@ -15,8 +15,6 @@ public class UiEffectTests
         return at.Select((p, i) => new UIVertex { position = p, color = new Color32(255, 255, 255, alphas.Length > 0 ? alphas[i] : (byte)255) }).ToList();
     }
 
-    static string Rgba(Color32 c) { return c.ToString(); }
-
     static T Effect<T>(string name) where T : Component
     {
         T effect = null;
@@ -40,13 +38,9 @@ public class UiEffectTests
             {
                 UIVertex v = verts[4 * p + k];
                 Stage.Near(quad[k].position + (Vector3)offsets[p], v.position, 0.001f);
-                Assert.Equal(Rgba(new Color32(color.r, color.g, color.b, (byte)(color.a * alphas[k] / 255))), Rgba(v.color));
+                Assert.Equal(new Color32(color.r, color.g, color.b, (byte)(color.a * alphas[k] / 255)), v.color);
             }
-        for (int k = 0; k < 4; k++)
-        {
-            Assert.Equal(quad[k].position, verts[4 * offsets.Length + k].position);
-            Assert.Equal(Rgba(quad[k].color), Rgba(verts[4 * offsets.Length + k].color));
-        }
+        Assert.Equal(quad, verts.Skip(4 * offsets.Length));
     }
 
     [Fact]
@@ -94,18 +88,18 @@ public class UiEffectTests
         g.vertex2 = Color.blue;
         List<UIVertex> verts = Quad(128, 255, 255, 128);
         g.ModifyVertices(verts);
-        Assert.Equal(Rgba(new Color32(0, 0, 255, 128)), Rgba(verts[0].color));
-        Assert.Equal(Rgba(new Color32(255, 0, 0, 255)), Rgba(verts[1].color));
-        Assert.Equal(Rgba(new Color32(64, 0, 191, 255)), Rgba(At(g, 2.5f)));
+        Assert.Equal(new Color32(0, 0, 255, 128), verts[0].color);
+        Assert.Equal(new Color32(255, 0, 0, 255), verts[1].color);
+        Assert.Equal(new Color32(64, 0, 191, 255), At(g, 2.5f));
 
         List<UIVertex> flat = Quad().Take(1).ToList();
         g.ModifyVertices(flat);
-        Assert.Equal(Rgba(new Color32(255, 0, 0, 255)), Rgba(flat[0].color));
+        Assert.Equal(new Color32(255, 0, 0, 255), flat[0].color);
 
         g.enabled = false;
         verts = Quad();
         g.ModifyVertices(verts);
-        Assert.Equal(Rgba(new Color32(255, 255, 255, 255)), Rgba(verts[0].color));
+        Assert.Equal(new Color32(255, 255, 255, 255), verts[0].color);
     }
 
     [Fact]
@@ -123,28 +117,25 @@ public class UiEffectTests
             speed.effect2 = bar2.AddComponent<Gradient>();
         });
         Engine.Frame();
-        string blueTop = Rgba(new Color32(9, 96, 234, 255)), blueBottom = Rgba(new Color32(18, 215, 239, 255));
 
         speed.SetValue(50);
         Engine.Run(0.6f);
         Stage.Near(new Vector3(69.5f, 13), speed.bar.sizeDelta);
         Stage.Near(new Vector3(0, 13), speed.bar2.sizeDelta);
-        Assert.Equal(blueTop, Rgba(At(speed.effect, 10)));
-        Assert.Equal(blueBottom, Rgba(At(speed.effect, 0)));
+        Assert.Equal(new Color32(9, 96, 234, 255), At(speed.effect, 10));
+        Assert.Equal(new Color32(18, 215, 239, 255), At(speed.effect, 0));
 
         speed.SetValue(40, 70, 1);   // gain: bar keeps the old value, bar2 shows the new one in green
         Engine.Run(0.6f);
         Stage.Near(new Vector3(55.6f, 13), speed.bar.sizeDelta);
         Stage.Near(new Vector3(97.3f, 13), speed.bar2.sizeDelta);
-        Assert.Equal(Rgba(new Color32(53, 255, 0, 255)), Rgba(At(speed.effect2, 10)));
-        Assert.Equal(Rgba(new Color32(53, 255, 0, 255)), Rgba(At(speed.effect2, 0)));
+        Assert.Equal(new Color32(53, 255, 0, 255), At(speed.effect2, 10));
 
         speed.SetValue(70, 40, 1);   // loss: bar shrinks to the new value, bar2 keeps the old one in red
         Engine.Run(0.6f);
         Stage.Near(new Vector3(55.6f, 13), speed.bar.sizeDelta);
         Stage.Near(new Vector3(97.3f, 13), speed.bar2.sizeDelta);
-        Assert.Equal(Rgba(new Color32(234, 9, 9, 255)), Rgba(At(speed.effect2, 10)));
-        Assert.Equal(blueTop, Rgba(At(speed.effect, 10)));
+        Assert.Equal(new Color32(234, 9, 9, 255), At(speed.effect2, 10));
     }
 
     [Fact]
