@@ -25,6 +25,15 @@ public static class Build
         return go;
     }
 
+    /// <summary>A panel UITween shows and hides by its name; a hidden one starts scaled to zero.</summary>
+    public static GameObject Panel(Transform parent, string name, bool shown)
+    {
+        GameObject panel = Node(name, parent);
+        panel.AddComponent<UITween>();
+        if (!shown) panel.transform.localScale = Vector3.zero;
+        return panel;
+    }
+
     public static T Add<T>(GameObject go, Action<T> set = null) where T : Component
     {
         T c = go.AddComponent<T>();

@@ -56,14 +56,6 @@ public static class Levels
         return follow;
     }
 
-    static GameObject Panel(Transform parent, string name, bool shown)
-    {
-        GameObject panel = Build.Node(name, parent);
-        panel.AddComponent<UITween>();
-        if (!shown) panel.transform.localScale = Vector3.zero;
-        return panel;
-    }
-
     static InGameUI Ui()
     {
         Transform canvas = Build.Node("Canvas", null).transform;
@@ -73,7 +65,7 @@ public static class Levels
         ui.blackForeground.enabled = false;
         Build.Node("TouchPlanel", canvas).AddComponent<TouchPlanel>();
 
-        Transform run = Panel(canvas, "GameRun", true).transform;
+        Transform run = Build.Panel(canvas, "GameRun", true).transform;
         ui.gameRunUi = run.gameObject;
         ui.speedText = Build.Label(run, "Speed");
         ui.scoretext = Build.Label(run, "Score");
@@ -106,7 +98,7 @@ public static class Levels
         }
         ui.TutorialPanel.SetActive(false);
 
-        Transform pause = Panel(canvas, "Pause", false).transform;
+        Transform pause = Build.Panel(canvas, "Pause", false).transform;
         Build.Button(pause, "ContinueGame", ui.ContinueGame);
         Build.Button(pause, "ResetGame", ui.ResetGame);
         Build.Button(pause, "BackGarage", ui.BackGarage);
@@ -139,7 +131,7 @@ public static class Levels
     /// <summary>The results screen: rows time, stars and points (own value, target, tick), medal, score, coins.</summary>
     static GameOver Results(Transform canvas, InGameUI ui)
     {
-        Transform panel = Panel(canvas, "GameOver", false).transform;
+        Transform panel = Build.Panel(canvas, "GameOver", false).transform;
         GameOver over = panel.gameObject.AddComponent<GameOver>();
         over.breakImage = over.otherImage = Build.Art("Art/icon");
         over.medalsImage = new[] { Build.Art("Art/icon"), Build.Art("Art/icon"), Build.Art("Art/icon"), Build.Art("Art/icon") };
@@ -163,9 +155,9 @@ public static class Levels
         }
         over.score = Build.Label(panel, "Score");
         over.coin = Build.Label(panel, "Coin");
-        over.carParent = Build.Node("CarParent", Panel(panel, "CarIn", false).transform).transform;
-        Build.Button(Panel(panel, "GameOverButton", false).transform, "NextLevel", ui.NextLevel);
-        Transform buttons2 = Panel(panel, "GameOverButton2", false).transform;
+        over.carParent = Build.Node("CarParent", Build.Panel(panel, "CarIn", false).transform).transform;
+        Build.Button(Build.Panel(panel, "GameOverButton", false).transform, "NextLevel", ui.NextLevel);
+        Transform buttons2 = Build.Panel(panel, "GameOverButton2", false).transform;
         Build.Button(buttons2, "ResetGame", ui.ResetGame);
         Build.Button(buttons2, "BackGarage", ui.BackGarage);
         return over;

@@ -33,14 +33,6 @@ public static class Menus
         Build.Add<CoinBar>(Build.Node("CoinBar", parent), c => c.cointext = Build.Label(c.transform, "Coins"));
     }
 
-    static GameObject Panel(Transform parent, string name, bool shown)
-    {
-        GameObject panel = Build.Node(name, parent);
-        panel.AddComponent<UITween>();
-        if (!shown) panel.transform.localScale = Vector3.zero;
-        return panel;
-    }
-
     static void LanguageChooseScene()
     {
         LanguageChoose choose = Build.Obj("LanguageChoose", null, Vector3.zero).AddComponent<LanguageChoose>();
@@ -57,11 +49,11 @@ public static class Menus
         cover.titlemodel = Build.Obj("TitleModel", null, new Vector3(0, 0, 5)).transform;
         cover.lookTarget = Build.Obj("LookTarget", null, new Vector3(0, 1, 5)).transform;
         Transform canvas = Canvas();
-        Transform show = Panel(canvas, "Show", true).transform;
+        Transform show = Build.Panel(canvas, "Show", true).transform;
         Build.Say(Build.Button(show, "Play", cover.Play).transform, "Text", "t0");
         Build.Button(show, "Setting", cover.Setting);
         Build.Picture(show, "RemoveAdButton").gameObject.AddComponent<RemoveAdButton>();
-        Transform setting = Panel(canvas, "Setting", false).transform;
+        Transform setting = Build.Panel(canvas, "Setting", false).transform;
         Build.Say(setting, "Title", "t1");
         cover.music = Switch(setting, "OnMusic", cover.OnMusic);
         cover.sound = Switch(setting, "OnSound", cover.OnSound);
@@ -134,7 +126,7 @@ public static class Menus
         garage.nos = Attribute(canvas, "Nos");
         Build.Button(canvas, "Left", garage.Left).gameObject.AddComponent<UITween>();
         Build.Button(canvas, "Right", garage.Right).gameObject.AddComponent<UITween>();
-        Transform buy = Panel(canvas, "BuyButton", false).transform;
+        Transform buy = Build.Panel(canvas, "BuyButton", false).transform;
         Build.Button(buy, "OnBuyCar", garage.OnBuyCar);
         garage.carneedcoins = Build.Label(buy, "CarNeedCoins");
         Build.Button(buy, "OnRealBuy", garage.OnRealBuy);
@@ -212,7 +204,7 @@ public static class Menus
     static void ItemBar(Transform parent)
     {
         GarageItemBarEx bar = Build.Node("GarageItemBarEx", parent).AddComponent<GarageItemBarEx>();
-        Transform buy = Panel(bar.transform, "ItemBuy", false).transform;
+        Transform buy = Build.Panel(bar.transform, "ItemBuy", false).transform;
         bar.info = Build.Label(buy, "Info");
         bar.coinButton = Build.Button(buy, "coinButton", null);
         bar.coinsText = Build.Label(bar.coinButton.transform, "CoinsText");
@@ -220,7 +212,7 @@ public static class Menus
         bar.moneytext = Build.Label(bar.moneyButton.transform, "MoneyText");
         bar.watchToUnlock = Build.Button(buy, "watchToUnlock", null);
         bar.noAdAvailble = Build.Button(buy, "noAdAvailble", null);
-        Transform equip = Panel(bar.transform, "ItemEqip", false).transform;
+        Transform equip = Build.Panel(bar.transform, "ItemEqip", false).transform;
         bar.equipButton = Build.Button(equip, "equipButton", null);
     }
 

@@ -28,6 +28,7 @@ public class LevelFinishTests
         Assert.Equal(3, Record("level1").nowMedal);
         Assert.Equal(100000, Record("level1").score);
         Assert.Equal(game.score, Main.Sington().coins);
+        Assert.Equal(2, ZallalinSDK.Instance().interstitialRequests);   // at the level's start and at the results
         Assert.True(Record("level2").isUnlock);
 
         Play.Click("Canvas/GameOver/GameOverButton/NextLevel");
