@@ -68,11 +68,12 @@ public static class Host
 
     /// <summary>
     /// The object at a path of names from a root, as GameObject.Find takes it; "#2" after a name picks
-    /// the second shown object of that name there. A single name is looked for anywhere.
+    /// the second shown object of that name there. A single name is looked for anywhere, a shown one first.
     /// </summary>
     public static GameObject Find(string path)
     {
-        if (!path.Contains("/") && !path.Contains("#")) return GameObject.Find(path);
+        if (!path.Contains("/") && !path.Contains("#"))
+            return Engine.LiveObjects().FirstOrDefault(g => g.name == path && Visible(g)) ?? GameObject.Find(path);
         Transform[] level = Engine.LiveObjects().Where(g => g.transform.parent == null).Select(g => g.transform).ToArray();
         Transform found = null;
         foreach (string part in path.Split('/'))
