@@ -58,13 +58,13 @@ public class UiEffectTests
         AssertPasses(verts, new[] { new Vector2(x, y), new Vector2(x, -y), new Vector2(-x, y), new Vector2(-x, -y),
             new Vector2(x, 0), new Vector2(-x, 0), new Vector2(0, y), new Vector2(0, -y) }, shade, alphas);
 
-        // Best fit shrank "AAAA" from 31 to 15 in a 40 x 15 rect: the offsets scale by 15 / 30.
+        // Best fit drew the text at 15 of its largest 31: the offsets scale by 15 / 30.
         BestFitOutline bestFit = Effect<BestFitOutline>("Price");
         Text text = bestFit.GetComponent<Text>();
         text.text = "AAAA";
         text.resizeTextForBestFit = true;
         text.resizeTextMaxSize = 31;
-        text.rectTransform.sizeDelta = new Vector2(40, 15);
+        text.fontSize = 15;
         bestFit.effectColor = shade;
         bestFit.effectDistance = new Vector2(4, -4);
         verts = Quad(alphas);

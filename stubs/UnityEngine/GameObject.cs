@@ -47,7 +47,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
         {
@@ -91,7 +90,6 @@ namespace UnityEngine
             return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
         }
 
-        public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
@@ -105,14 +103,6 @@ namespace UnityEngine
             if (!includeInactive && !go.activeInHierarchy) return;
             foreach (Component c in go.components) if (!c.destroyed && c is T t) found.Add(t);
             foreach (Transform child in go.ownTransform.children) Collect(child.gameObject, includeInactive, found);
-        }
-
-        public T[] GetComponentsInParent<T>()
-        {
-            List<T> found = new List<T>();
-            for (Transform t = ownTransform; t != null; t = t.parent)
-                foreach (Component c in t.gameObject.components) if (!c.destroyed && c is T x) found.Add(x);
-            return found.ToArray();
         }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
@@ -179,10 +169,7 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
-        public T[] GetComponentsInParent<T>() { return owner.GetComponentsInParent<T>(); }
-        public bool CompareTag(string t) { return owner.tag == t; }
 
         public void SendMessage(string methodName) { owner.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
@@ -230,9 +217,7 @@ namespace UnityEngine
             invocations.Add(new Engine.Invocation { method = methodName, at = Time.time + time, repeat = repeatRate });
         }
 
-        public void CancelInvoke() { invocations.Clear(); }
         public void CancelInvoke(string methodName) { invocations.RemoveAll(i => i.method == methodName); }
-        public bool IsInvoking(string methodName) { return invocations.Any(i => i.method == methodName); }
 
         /// <summary>Runs at once up to the first yield, then on the loop.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -243,9 +228,7 @@ namespace UnityEngine
             return r.handle;
         }
 
-        public void StopCoroutine(Coroutine routine) { routines.RemoveAll(r => r.handle == routine); }
         public void StopAllCoroutines() { routines.Clear(); }
 
-        public static void print(object message) { Debug.Log(message); }
     }
 }

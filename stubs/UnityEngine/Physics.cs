@@ -17,8 +17,6 @@ namespace UnityEngine
 
     public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
 
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-
     public class Rigidbody : Component
     {
         public float mass = 1f;
@@ -30,7 +28,7 @@ namespace UnityEngine
         public RigidbodyConstraints constraints;
         public RigidbodyInterpolation interpolation;
         public Vector3 centerOfMass;
-        Vector3 linear, angular, force, torque;
+        Vector3 linear, angular, torque;
         bool sleeping;
 
         public Vector3 velocity { get { return linear; } set { linear = value; sleeping = false; } }
@@ -39,39 +37,24 @@ namespace UnityEngine
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
         public void Sleep() { sleeping = true; linear = angular = Vector3.zero; }
-        public void WakeUp() { sleeping = false; }
-        public bool IsSleeping() { return sleeping; }
 
         internal bool Moving { get { return isKinematic || !sleeping; } }
 
-        public void AddForce(Vector3 f, ForceMode mode = ForceMode.Force)
+        public void AddTorque(Vector3 t)
         {
             sleeping = false;
-            if (mode == ForceMode.Force) force += f;
-            else if (mode == ForceMode.Acceleration) force += f * mass;
-            else if (mode == ForceMode.Impulse) linear += f / mass;
-            else linear += f;
-        }
-
-        public void AddTorque(Vector3 t, ForceMode mode = ForceMode.Force)
-        {
-            sleeping = false;
-            if (mode == ForceMode.Force) torque += t;
-            else if (mode == ForceMode.Acceleration) torque += t * mass;
-            else if (mode == ForceMode.Impulse) angular += t / mass;
-            else angular += t;
+            torque += t;
         }
 
         internal void Integrate(float dt)
         {
-            if (isKinematic || sleeping) { force = torque = Vector3.zero; return; }
-            linear += force / mass * dt;
+            if (isKinematic || sleeping) { torque = Vector3.zero; return; }
             if (useGravity) linear += Physics.gravity * dt;
             linear *= 1f / (1f + drag * dt);
             angular += torque / mass * dt;
             angular *= 1f / (1f + angularDrag * dt);
             angular = Vector3.ClampMagnitude(angular, maxAngularVelocity);
-            force = torque = Vector3.zero;
+            torque = Vector3.zero;
             if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) linear.x = 0f;
             if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) linear.y = 0f;
             if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) linear.z = 0f;

@@ -54,7 +54,6 @@ namespace UnityEngine
         }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
         public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
         public Texture GetTexture(string propertyName) { return textures.TryGetValue(propertyName, out Texture t) ? t : null; }
@@ -135,7 +134,6 @@ namespace UnityEngine
         public bool orthographic;
         public float orthographicSize = 5f;
         public float farClipPlane = 1000f;
-        public float fieldOfView = 60f;
         public float far { get { return farClipPlane; } set { farClipPlane = value; } }
     }
 

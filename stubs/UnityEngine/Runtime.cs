@@ -28,8 +28,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Engine.Log(message == null ? "Null" : message.ToString()); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Engine.Log("Warning: " + message); }
         public static void LogError(object message) { Engine.Log("Error: " + message); }
         public static void LogException(Exception exception) { Engine.Log("Exception: " + exception); }
     }
@@ -66,7 +64,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0.9f; } }
     }
 
     public static class Resources
@@ -158,14 +155,6 @@ namespace UnityEngine
         public static bool HasKey(string key) { return ints.ContainsKey(key) || floats.ContainsKey(key) || strings.ContainsKey(key); }
         public static void DeleteKey(string key) { Remove(key); Save(); }
 
-        public static void DeleteAll()
-        {
-            ints.Clear();
-            floats.Clear();
-            strings.Clear();
-            Save();
-        }
-
         static void Remove(string key)
         {
             ints.Remove(key);
@@ -199,7 +188,6 @@ namespace UnityEngine
         public static Vector3 acceleration { get; internal set; }
         public static Touch[] touches { get { return (Touch[])current.Clone(); } }
         public static int touchCount { get { return current.Length; } }
-        public static Touch GetTouch(int index) { return current[index]; }
 
         public static bool GetKey(string name) { return held.Contains(name.ToLowerInvariant()); }
         public static bool GetKeyDown(string name) { return down.Contains(name.ToLowerInvariant()); }

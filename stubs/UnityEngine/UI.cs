@@ -23,50 +23,13 @@ namespace UnityEngine
         public float alpha { get { return m_Alpha; } set { m_Alpha = value < 0f ? 0f : value > 1f ? 1f : value; } }
     }
 
-    /// <summary>
-    /// The text layout of a Text, reduced to the best-fit size: the largest size in
-    /// [resizeTextMinSize, resizeTextMaxSize] at which the text fits the rect (sizeDelta), by a plain
-    /// metric: a Latin glyph is half the size wide, any other glyph the full size, a line the size high,
-    /// lines wrap at the width. A rect with no area fits anything. Best fit off: the font size.
-    /// </summary>
+    /// <summary>The text layout of a Text; nothing is laid out, so best fit keeps the font size.</summary>
     public class TextGenerator
     {
         readonly UI.Text owner;
-        public TextGenerator() { }
         internal TextGenerator(UI.Text owner) { this.owner = owner; }
 
-        public int fontSizeUsedForBestFit
-        {
-            get
-            {
-                if (ReferenceEquals(owner, null)) return 0;
-                if (!owner.resizeTextForBestFit) return owner.fontSize;
-                int min = owner.resizeTextMinSize, max = Math.Max(min, owner.resizeTextMaxSize);
-                RectTransform rt = owner.rectTransform;
-                Vector2 box = ReferenceEquals(rt, null) ? new Vector2(0f, 0f) : rt.sizeDelta;
-                if (box.x <= 0f || box.y <= 0f) return max;
-                for (int size = max; size > min; size--)
-                    if (Fits(owner.text, size, box)) return size;
-                return min;
-            }
-        }
-
-        static bool Fits(string text, int size, Vector2 box)
-        {
-            int lines = 0;
-            foreach (string paragraph in (text ?? string.Empty).Split('\n'))
-            {
-                float width = 0f;
-                foreach (char c in paragraph)
-                {
-                    float w = (c < 128 ? 0.5f : 1f) * size;
-                    if (w > box.x) return false;
-                    width += w;
-                }
-                lines += Math.Max(1, (int)Math.Ceiling(width / box.x));
-            }
-            return lines * size <= box.y;
-        }
+        public int fontSizeUsedForBestFit { get { return owner.fontSize; } }
     }
 }
 
@@ -95,14 +58,12 @@ namespace UnityEngine.UI
         [SerializeField] string m_Text = string.Empty;
         [SerializeField] int m_FontSize = 14;
         [SerializeField] bool m_BestFit;
-        [SerializeField] int m_MinSize = 10;
         [SerializeField] int m_MaxSize = 40;
         TextGenerator m_Generator;
 
         public virtual string text { get { return m_Text; } set { m_Text = value ?? string.Empty; SetVerticesDirty(); } }
         public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
         public bool resizeTextForBestFit { get { return m_BestFit; } set { m_BestFit = value; } }
-        public int resizeTextMinSize { get { return m_MinSize; } set { m_MinSize = value; } }
         public int resizeTextMaxSize { get { return m_MaxSize; } set { m_MaxSize = value; } }
         public TextGenerator cachedTextGenerator { get { return m_Generator ?? (m_Generator = new TextGenerator(this)); } }
     }
