@@ -88,17 +88,7 @@ namespace UnityEngine
             }
         }
 
-        public Bounds bounds
-        {
-            get
-            {
-                Physics.Box box = new Physics.Box(this);
-                Vector3 e = Vector3.zero;
-                for (int i = 0; i < 3; i++)
-                    e += new Vector3(Mathf.Abs(box.axis[i].x), Mathf.Abs(box.axis[i].y), Mathf.Abs(box.axis[i].z)) * box.half[i];
-                return new Bounds(box.center, e * 2f);
-            }
-        }
+        public Bounds bounds { get { return new Physics.Box(this).bounds; } }
     }
 
     public class BoxCollider : Collider
@@ -170,6 +160,8 @@ namespace UnityEngine
             public Vector3 center;
             public Vector3[] axis;
             public float[] half;
+            /// <summary>The world axis-aligned box around this one.</summary>
+            public Bounds bounds;
 
             public Box(Collider c)
             {
@@ -180,6 +172,10 @@ namespace UnityEngine
                 center = t.TransformPoint(lc);
                 axis = new[] { r * Vector3.right, r * Vector3.up, r * Vector3.forward };
                 half = new[] { Mathf.Abs(lh.x * s.x), Mathf.Abs(lh.y * s.y), Mathf.Abs(lh.z * s.z) };
+                Vector3 e = Vector3.zero;
+                for (int i = 0; i < 3; i++)
+                    e += new Vector3(Mathf.Abs(axis[i].x), Mathf.Abs(axis[i].y), Mathf.Abs(axis[i].z)) * half[i];
+                bounds = new Bounds(center, e * 2f);
             }
 
             float Reach(Vector3 dir)
@@ -265,7 +261,6 @@ namespace UnityEngine
             public Collider collider;
             public Rigidbody body;
             public Box box;
-            public Bounds bounds;
         }
 
         /// <summary>One fixed step: bodies move, then overlaps are compared with the last step's.</summary>
@@ -273,7 +268,7 @@ namespace UnityEngine
         {
             foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>()) rb.Integrate(dt);
 
-            List<Entry> entries = Colliders().Select(c => new Entry { collider = c, body = c.attachedRigidbody, box = new Box(c), bounds = c.bounds }).ToList();
+            List<Entry> entries = Colliders().Select(c => new Entry { collider = c, body = c.attachedRigidbody, box = new Box(c) }).ToList();
             Dictionary<KeyValuePair<Collider, Collider>, bool> now = new Dictionary<KeyValuePair<Collider, Collider>, bool>();
             for (int i = 0; i < entries.Count; i++)
                 for (int j = i + 1; j < entries.Count; j++)
@@ -281,7 +276,7 @@ namespace UnityEngine
                     Entry a = entries[i], b = entries[j];
                     if (a.body == b.body) continue;
                     if (!(a.body != null && a.body.Moving) && !(b.body != null && b.body.Moving)) continue;
-                    if (!a.bounds.Intersects(b.bounds) || !a.box.Overlaps(b.box)) continue;
+                    if (!a.box.bounds.Intersects(b.box.bounds) || !a.box.Overlaps(b.box)) continue;
                     bool trigger = a.collider.isTrigger || b.collider.isTrigger;
                     if (!trigger && !(a.body != null && !a.body.isKinematic) && !(b.body != null && !b.body.isKinematic)) continue;
                     now[new KeyValuePair<Collider, Collider>(a.collider, b.collider)] = trigger;
