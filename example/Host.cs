@@ -74,7 +74,7 @@ public static class Host
     {
         if (!path.Contains("/") && !path.Contains("#"))
             return Engine.LiveObjects().FirstOrDefault(g => g.name == path && Visible(g)) ?? GameObject.Find(path);
-        Transform[] level = Engine.LiveObjects().Where(g => g.transform.parent == null).Select(g => g.transform).ToArray();
+        Transform[] level = Roots();
         Transform found = null;
         foreach (string part in path.Split('/'))
         {
@@ -88,12 +88,14 @@ public static class Host
         return found.gameObject;
     }
 
+    static Transform[] Roots() { return Engine.LiveObjects().Where(g => g.transform.parent == null).Select(g => g.transform).ToArray(); }
+
     /// <summary>The path Find takes back to this object.</summary>
     public static string PathOf(GameObject go)
     {
         Transform t = go.transform;
         Transform[] siblings = t.parent != null ? t.parent.Cast<Transform>().ToArray()
-            : Engine.LiveObjects().Where(g => g.transform.parent == null).Select(g => g.transform).ToArray();
+            : Roots();
         Transform[] named = siblings.Where(s => s.name == t.name && s.gameObject.activeInHierarchy).ToArray();
         string name = named.Length > 1 ? t.name + "#" + (Array.IndexOf(named, t) + 1) : t.name;
         return t.parent == null ? name : PathOf(t.parent.gameObject) + "/" + name;
