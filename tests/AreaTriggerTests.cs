@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -14,7 +13,7 @@ static class Stage
     public static void Build(Action build)
     {
         Engine.Reset();
-        Engine.PrefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
+        Engine.PrefsPath = Play.NewPrefs();
         Play.Log.Clear();
         Engine.Log = Play.Log.Add;
         Engine.Scene("Stage", build);

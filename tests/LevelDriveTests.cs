@@ -18,7 +18,7 @@ public class LevelDriveTests
         Assert.Equal(new Vector3(0, 0.4f, 5), Drive.At);
         Assert.NotNull(GameObject.Find("Level2(Clone)"));
         Assert.Same(Drive.Car.transform, game.followCamera.target);
-        Assert.True(Drive.Shown("Canvas/GameRun/StuntBar"));
+        Assert.True(Play.Shown("Canvas/GameRun/StuntBar"));
         Assert.Null(Host.Find("Canvas/GameRun/BreakBar"));
     }
 
@@ -59,13 +59,13 @@ public class LevelDriveTests
         Engine.Run(1);
         Assert.Equal(z, Drive.At.z);
         Assert.Equal(time, Play.Text("Canvas/GameRun/Time"));
-        Assert.True(Drive.Shown("Canvas/Pause") && !Drive.Shown("Canvas/GameRun"));
+        Assert.True(Play.Shown("Canvas/Pause") && !Play.Shown("Canvas/GameRun"));
         Play.Click("Canvas/Pause/PauseSetCtrl/Right");
         Play.Find<Slider>("Canvas/Pause/Sensitivity").value = 4;
         Play.Click("Canvas/Pause/ContinueGame");
         Engine.Run(0.5f);
         Assert.True(Drive.At.z > z);
-        Assert.True(Drive.Shown("Canvas/GameRun/Tilt/OnThrottle"));
+        Assert.True(Play.Shown("Canvas/GameRun/Tilt/OnThrottle"));
         Assert.Null(Host.Find("Canvas/GameRun/Buttons"));
         Host.Execute("tilt 0.3");
         Assert.Equal(0.6f, Drive.Car.GetVehicleController().steering, 3);

@@ -5,13 +5,6 @@ using Xunit;
 // Job 15: the finish, Time's up and the results; jobs 13 and 21: the camera in the level, its zone, the helicopter.
 public class LevelFinishTests
 {
-    static GDELevelDataData Record(string key)
-    {
-        GDELevelDataData data;
-        Main.Sington().GetGameDate().TryGetCustom(key, out data);
-        return data;
-    }
-
     [Fact]
     public void TheFinishShowsTheResultsWithTheMedalAddsTheCoinsKeepsTheBestAndUnlocksTheNextLevel()
     {
@@ -21,15 +14,15 @@ public class LevelFinishTests
         Drive.Until(() => game.gameState == InGame.GameState.Over);
         Assert.Equal("Finish", Play.Text("Canvas/BigInfoBar/Text"));
         Engine.Run(6.5f);
-        Assert.True(Drive.Shown("Canvas/GameOver/GameOverButton/NextLevel"));
+        Assert.True(Play.Shown("Canvas/GameOver/GameOverButton/NextLevel"));
         Assert.Equal(game.score.ToString(), Play.Text("Canvas/GameOver/Score"));
         Assert.Equal("x3", Play.Text("Canvas/GameOver/Stars/Self"));
-        Assert.True(Drive.Shown("Canvas/GameOver/Time/Yes") && Drive.Shown("Canvas/GameOver/Stars/Yes") && Drive.Shown("Canvas/GameOver/Points/Yes"));
-        Assert.Equal(3, Record("level1").nowMedal);
-        Assert.Equal(100000, Record("level1").score);
+        Assert.True(Play.Shown("Canvas/GameOver/Time/Yes") && Play.Shown("Canvas/GameOver/Stars/Yes") && Play.Shown("Canvas/GameOver/Points/Yes"));
+        Assert.Equal(3, Play.Record<GDELevelDataData>("level1").nowMedal);
+        Assert.Equal(100000, Play.Record<GDELevelDataData>("level1").score);
         Assert.Equal(game.score, Main.Sington().coins);
         Assert.Equal(2, ZallalinSDK.Instance().interstitialRequests);   // at the level's start and at the results
-        Assert.True(Record("level2").isUnlock);
+        Assert.True(Play.Record<GDELevelDataData>("level2").isUnlock);
 
         Play.Click("Canvas/GameOver/GameOverButton/NextLevel");
         Engine.Run(2.5f);
@@ -44,8 +37,8 @@ public class LevelFinishTests
         Drive.Until(() => game.gameState == InGame.GameState.Over, 61);
         Assert.Equal("Time's up", Play.Text("Canvas/BigInfoBar/Text"));
         Engine.Run(7.5f);
-        Assert.Equal(1, Record("level2").nowMedal);
-        Assert.False(Record("level3").isUnlock);
+        Assert.Equal(1, Play.Record<GDELevelDataData>("level2").nowMedal);
+        Assert.False(Play.Record<GDELevelDataData>("level3").isUnlock);
         Play.Click("Canvas/GameOver/GameOverButton2/BackGarage");
         Engine.Run(2.5f);
         Assert.Equal("Grage", Application.loadedLevelName);

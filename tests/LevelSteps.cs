@@ -41,10 +41,4 @@ public static class Drive
         for (int i = 0; i < seconds / Engine.FrameTime && !done(); i++) Engine.Frame();
         Assert.True(done(), "not reached in " + seconds + "s");
     }
-
-    public static bool Shown(string path)
-    {
-        GameObject go = Host.Find(path);
-        return go != null && Host.Visible(go);
-    }
 }

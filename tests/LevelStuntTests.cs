@@ -56,13 +56,13 @@ public class LevelStuntTests
         InGame game = Drive.Level(1);
         Drive.Press("OnThrottle");
         Drive.Until(() => game.GetIsTilting());
-        Assert.True(Drive.Shown("Canvas/GameRun/BalanceBar"));
+        Assert.True(Play.Shown("Canvas/GameRun/BalanceBar"));
         int score = game.score;
         Drive.Until(() => !game.GetIsTilting());
         Engine.Frame();
         int ride = game.score - score;
         Assert.InRange(ride, 900, 1100);
-        Assert.False(Drive.Shown("Canvas/GameRun/BalanceBar"));
+        Assert.False(Play.Shown("Canvas/GameRun/BalanceBar"));
         Engine.Run(0.5f);
         Assert.InRange(Drive.Car.transform.eulerAngles.z, 0, 1);
 
@@ -101,11 +101,11 @@ public class LevelStuntTests
     {
         Play.Fresh();
         Play.Scene("Tutorial");
-        Assert.True(Drive.Shown("Canvas/TutorialPanel/Tip0"));
+        Assert.True(Play.Shown("Canvas/TutorialPanel/Tip0"));
         Assert.Equal(0, Time.timeScale);
         Play.Click("Canvas/TutorialPanel/Tip0/ClosePanel");
         Drive.Press("OnThrottle");
-        Drive.Until(() => Drive.Shown("Canvas/TutorialPanel/Tip1"));
+        Drive.Until(() => Play.Shown("Canvas/TutorialPanel/Tip1"));
         float z = Drive.At.z;
         Engine.Run(1);
         Assert.Equal(z, Drive.At.z);

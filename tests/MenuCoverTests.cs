@@ -26,7 +26,7 @@ public class MenuCoverTests
         Play.Fresh();
         Menu.Cover();
         Assert.True(AudioController.IsPlaying("Bg"));
-        Assert.False(Menu.Shown("Canvas/Setting"));
+        Assert.False(Play.Shown("Canvas/Setting"));
         Play.Click("Canvas/Show/Setting");
         Engine.Run(0.5f);
         Assert.Equal(Vector3.one, Host.Find("Canvas/Setting").transform.localScale);
@@ -36,7 +36,7 @@ public class MenuCoverTests
         Play.Click("Canvas/Setting/OnSound");
         Play.Click("Canvas/Setting/CloseSetting");
         Engine.Run(0.5f);
-        Assert.False(Menu.Shown("Canvas/Setting"));
+        Assert.False(Play.Shown("Canvas/Setting"));
 
         Play.Start();
         Menu.Cover();

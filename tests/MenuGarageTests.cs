@@ -40,24 +40,24 @@ public class MenuGarageTests
     public void CarsPageWithTheirNameClampedStatsLockAndPartLists()
     {
         Play.Fresh();
-        GDECarDataData car1 = Menu.Record<GDECarDataData>("car1");
+        GDECarDataData car1 = Play.Record<GDECarDataData>("car1");
         car1.speed = 99;
         car1.stabilize = 10;
         Menu.Garage();
         Engine.Run(1);
         Assert.Equal("1/3", Play.Text(G + "PageText"));
         Assert.Equal("Falcon", Play.Text(G + "CarName"));
-        Assert.False(Menu.Shown(G + "Left"));
-        Assert.True(Menu.Shown(G + "Right"));
+        Assert.False(Play.Shown(G + "Left"));
+        Assert.True(Play.Shown(G + "Right"));
         Assert.Equal(new[] { 100, 0 }, Bars("Speed"));
         Assert.Equal(20, Bars("Stable")[0]);
         Assert.Equal(45, Bars("Nos")[0]);
 
         Assert.Equal(new[] { "id110", "id111" }, Keys(0));
-        Assert.True(Menu.Shown(Item(0, 1) + "/Equiped"));
-        Assert.False(Menu.Shown(Item(0, 1) + "/OnItemEquip"));
-        Assert.True(Menu.Shown(Item(0, 1) + "/OutLine"));
-        Assert.False(Menu.Shown(Item(0, 2) + "/OutLine"));
+        Assert.True(Play.Shown(Item(0, 1) + "/Equiped"));
+        Assert.False(Play.Shown(Item(0, 1) + "/OnItemEquip"));
+        Assert.True(Play.Shown(Item(0, 1) + "/OutLine"));
+        Assert.False(Play.Shown(Item(0, 2) + "/OutLine"));
         Assert.Equal("300", Play.Text(Item(0, 2) + "/BuyButton/Cost"));
         Tab(1);
         Assert.Equal(new[] { "id200", "id201" }, Keys(1));
@@ -65,19 +65,19 @@ public class MenuGarageTests
         Assert.Equal(new[] { "id150", "id151" }, Keys(3));
         Tab(2);
         Assert.Equal(new[] { "id250", "id251", "id252" }, Keys(2));
-        Assert.True(Menu.Shown(Item(2, 1) + "/Equiped"));
+        Assert.True(Play.Shown(Item(2, 1) + "/Equiped"));
 
         Play.Click(G + "Right");
         Engine.Run(1);
         Assert.Equal("2/3", Play.Text(G + "PageText"));
         Assert.Equal("Thunder", Play.Text(G + "CarName"));
-        Assert.True(Menu.Shown(G + "Left"));
-        Assert.True(Menu.Shown(G + "BuyButton/OnBuyCar"));
+        Assert.True(Play.Shown(G + "Left"));
+        Assert.True(Play.Shown(G + "BuyButton/OnBuyCar"));
         Assert.Equal("800", Play.Text(G + "BuyButton/CarNeedCoins"));
         Assert.Equal("$1.99", Play.Text(G + "BuyButton/CarNeedMoney"));
-        Assert.False(Menu.Shown(G + "StartGame"));
+        Assert.False(Play.Shown(G + "StartGame"));
         Tab(2);
-        Assert.True(Menu.Shown(G + "UpdatePanel/Panel0"));
+        Assert.True(Play.Shown(G + "UpdatePanel/Panel0"));
 
         LanguageCtrl.nowLanguage = "Cn";
         Play.Click(G + "Right");
@@ -85,9 +85,9 @@ public class MenuGarageTests
         LanguageCtrl.nowLanguage = "En";
         Assert.Equal("3/3", Play.Text(G + "PageText"));
         Assert.Equal("新手", Play.Text(G + "CarName"));
-        Assert.False(Menu.Shown(G + "Right"));
-        Assert.False(Menu.Shown(G + "BuyButton"));
-        Assert.True(Menu.Shown(G + "StartGame"));
+        Assert.False(Play.Shown(G + "Right"));
+        Assert.False(Play.Shown(G + "BuyButton"));
+        Assert.True(Play.Shown(G + "StartGame"));
         Tab(2);
         Assert.Equal(new[] { "id255", "id256" }, Keys(2));
     }
@@ -96,7 +96,7 @@ public class MenuGarageTests
     public void BuyingAPartChecksMedalsThenCoinsAndTooFewCoinsOffersTheShop()
     {
         Play.Fresh();
-        Menu.Record<GDELevelDataData>("level1").nowMedal = 2;
+        Play.Record<GDELevelDataData>("level1").nowMedal = 2;
         Menu.Garage();
         Choose(0, 2);
         Assert.Equal(new[] { 45, 60 }, Bars("Speed"));
@@ -107,14 +107,14 @@ public class MenuGarageTests
         Assert.Equal("Not enough coins. Go to the shop?", Menu.Said());
         Play.Click(Menu.Dialog + "no");
         Assert.Null(Menu.Said());
-        Assert.True(Menu.Shown(Item(0, 2) + "/BuyButton"));
+        Assert.True(Play.Shown(Item(0, 2) + "/BuyButton"));
 
         Tab(1);
         Choose(1, 2);
         Play.Click(Bar + "ItemBuy/coinButton");
         Assert.Equal("You need 2 bronze medals to buy this part.", Menu.Said());
-        Assert.True(Menu.Shown(Menu.Dialog + "ok"));
-        Assert.False(Menu.Shown(Menu.Dialog + "yes"));
+        Assert.True(Play.Shown(Menu.Dialog + "ok"));
+        Assert.False(Play.Shown(Menu.Dialog + "yes"));
         Play.Click(Menu.Dialog + "ok");
 
         Tab(3);
@@ -129,7 +129,7 @@ public class MenuGarageTests
     public void ABoughtPartIsUnlockedEquippedPaidForAndKeptAfterARestart()
     {
         Play.Fresh();
-        Menu.Record<GDELevelDataData>("level1").nowMedal = 1;
+        Play.Record<GDELevelDataData>("level1").nowMedal = 1;
         Main.Sington().ChangeCoin(500);
         Menu.Garage();
         Choose(0, 2);
@@ -137,22 +137,22 @@ public class MenuGarageTests
         Assert.Equal("Buy this part for 300 coins?", Menu.Said());
         Play.Click(Menu.Dialog + "yes");
         Assert.Equal(200, Main.Sington().coins);
-        Assert.True(Menu.Shown(Item(0, 2) + "/Equiped"));
-        Assert.True(Menu.Shown(Item(0, 1) + "/OnItemEquip"));
+        Assert.True(Play.Shown(Item(0, 2) + "/Equiped"));
+        Assert.True(Play.Shown(Item(0, 1) + "/OnItemEquip"));
 
         Play.Start();
         Menu.Garage();
         Engine.Run(1);
         Assert.Equal(200, Main.Sington().coins);
-        Assert.True(Menu.Shown(Item(0, 2) + "/Equiped"));
+        Assert.True(Play.Shown(Item(0, 2) + "/Equiped"));
         Assert.Equal(60, Bars("Speed")[0]);
 
         Choose(0, 1);
         Play.Click(Bar + "ItemEqip/equipButton");
         Play.Start();
         Menu.Garage();
-        Assert.True(Menu.Shown(Item(0, 1) + "/Equiped"));
-        Assert.True(Menu.Shown(Item(0, 2) + "/OnItemEquip"));
+        Assert.True(Play.Shown(Item(0, 1) + "/Equiped"));
+        Assert.True(Play.Shown(Item(0, 2) + "/OnItemEquip"));
     }
 
     [Fact]
@@ -167,14 +167,14 @@ public class MenuGarageTests
         Play.Click(G + "BuyButton/OnRealBuy");
         Engine.Run(1);
         Assert.Equal("car2", ZallalinSDK.Instance().billRequests.Last());
-        Assert.False(Menu.Shown(G + "StartGame"));
+        Assert.False(Play.Shown(G + "StartGame"));
 
         Play.Click(G + "Left");
         Tab(2);
         Choose(2, 3);
-        Assert.True(Menu.Shown(Bar + "ItemBuy/noAdAvailble"));
-        Assert.False(Menu.Shown(Bar + "ItemBuy/watchToUnlock"));
-        Assert.False(Menu.Shown(Bar + "ItemBuy/moneyButton"));
+        Assert.True(Play.Shown(Bar + "ItemBuy/noAdAvailble"));
+        Assert.False(Play.Shown(Bar + "ItemBuy/watchToUnlock"));
+        Assert.False(Play.Shown(Bar + "ItemBuy/moneyButton"));
         Play.Click(Bar + "ItemBuy/noAdAvailble");
         Assert.Equal("Please check you internet connection!", Menu.Said());
         Play.Click(Menu.Dialog + "ok");
@@ -182,16 +182,16 @@ public class MenuGarageTests
         Play.Click(Bar + "ItemBuy/moneyButton");
         Engine.Run(1);
         Assert.Equal("paint_car1", ZallalinSDK.Instance().billRequests.Last());
-        Assert.True(Menu.Shown(Item(2, 2) + "/BuyButton"));
+        Assert.True(Play.Shown(Item(2, 2) + "/BuyButton"));
         Assert.Equal(0, Main.Sington().coins);
 
         // Paid: the paint and the others of this car are unlocked, and it is equipped.
         Assert.True(ZallalinSDK.Instance().CompletePendingPurchase());
         Engine.Frame();
-        Assert.True(Menu.Shown(Item(2, 2) + "/Equiped"));
-        Assert.True(Menu.Shown(Item(2, 3) + "/OnItemEquip"));
+        Assert.True(Play.Shown(Item(2, 2) + "/Equiped"));
+        Assert.True(Play.Shown(Item(2, 3) + "/OnItemEquip"));
 
-        Menu.Record<GDELevelDataData>("level1").nowMedal = 1;
+        Play.Record<GDELevelDataData>("level1").nowMedal = 1;
         Menu.Garage();
         Play.Click(G + "Right");
         Play.Click(G + "BuyButton/OnBuyCar");
@@ -203,9 +203,9 @@ public class MenuGarageTests
         Play.Click(Menu.Dialog + "yes");
         Engine.Run(1);
         Assert.Equal(200, Main.Sington().coins);
-        Assert.False(Menu.Shown(G + "BuyButton"));
-        Assert.True(Menu.Shown(G + "StartGame"));
-        Assert.True(Menu.Record<GDECarDataData>("car2").isunlock);
+        Assert.False(Play.Shown(G + "BuyButton"));
+        Assert.True(Play.Shown(G + "StartGame"));
+        Assert.True(Play.Record<GDECarDataData>("car2").isunlock);
 
         Menu.Go(G + "Back");
         Assert.Equal("LevelSelect", Application.loadedLevelName);

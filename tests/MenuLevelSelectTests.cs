@@ -11,10 +11,10 @@ public class MenuLevelSelectTests
     public void EachLevelHasAnEntryWithItsModeScoreMedalAndLockAndJoinRecordsTheLevel()
     {
         Play.Fresh();
-        GDELevelDataData level1 = Menu.Record<GDELevelDataData>("level1");
+        GDELevelDataData level1 = Play.Record<GDELevelDataData>("level1");
         level1.score = 320;
         level1.nowMedal = 2;
-        Menu.Record<GDELevelDataData>("level2").isUnlock = true;
+        Play.Record<GDELevelDataData>("level2").isUnlock = true;
         Play.Scene("LevelSelect");
 
         Assert.Equal(new[] { "level1", "level2", "level3", "level4" },
@@ -24,20 +24,20 @@ public class MenuLevelSelectTests
         Assert.Equal("STUNTS MODE", Play.Text(e + "Target"));
         Assert.Equal("320", Play.Text(e + "UnlockPart/Score"));
         Assert.True(Play.Find<Image>(e + "UnlockPart/Medal").enabled);
-        Assert.False(Menu.Shown(e + "LockPart"));
+        Assert.False(Play.Shown(e + "LockPart"));
         e = "Canvas/Page/level2/";
         Assert.Equal("STUNTS Time Trial", Play.Text(e + "Target"));
-        Assert.True(Menu.Shown(e + "UnlockPart/Join"));
+        Assert.True(Play.Shown(e + "UnlockPart/Join"));
         Assert.False(Play.Find<Image>(e + "UnlockPart/Medal").enabled);
         e = "Canvas/Page/level3/";
         Assert.Equal("DESTROYING MODE", Play.Text(e + "Target"));
-        Assert.False(Menu.Shown(e + "UnlockPart"));
+        Assert.False(Play.Shown(e + "UnlockPart"));
         Assert.Equal("Require  2", Play.Text(e + "LockPart/NeedMadalinfo"));
-        Assert.False(Menu.Shown(e + "LockPart/ClickWatchAd"));
+        Assert.False(Play.Shown(e + "LockPart/ClickWatchAd"));
 
         Play.Click(e + "LockPart/ClickNoAdAvailble");
         Assert.Equal("Please check you internet connection!", Menu.Said());
-        Assert.False(Menu.Shown(Menu.Dialog + "yes"));
+        Assert.False(Play.Shown(Menu.Dialog + "yes"));
         Play.Click(Menu.Dialog + "ok");
         Assert.Null(Menu.Said());
 
@@ -68,7 +68,7 @@ public class MenuLevelSelectTests
         Engine.Run(1);
         Assert.Equal("coins1000", ZallalinSDK.Instance().billRequests.Last());
         Assert.Equal(0, Main.Sington().coins);
-        Assert.True(Menu.Shown("Canvas/Coins1000/ClickBuy"));
+        Assert.True(Play.Shown("Canvas/Coins1000/ClickBuy"));
 
         Assert.True(ZallalinSDK.Instance().CompletePendingPurchase());
         Engine.Frame();

@@ -9,12 +9,12 @@ public class MenuModeTests
     public void ModeShowsTheLevelTypeAndStartLoadsTheLevelThroughLoading()
     {
         Play.Fresh();
-        Menu.Record<GameDataEditor.GDELevelDataData>("level2").isUnlock = true;
+        Play.Record<GameDataEditor.GDELevelDataData>("level2").isUnlock = true;
         Menu.Garage(2);
         Menu.Go("Garage/Canvas/StartGame");
         Assert.Equal("Mode", Application.loadedLevelName);
-        Assert.True(Menu.Shown("Canvas/Mode1/Name"));
-        Assert.False(Menu.Shown("Canvas/Mode0") || Menu.Shown("Canvas/Mode2") || Menu.Shown("Canvas/Mode3"));
+        Assert.True(Play.Shown("Canvas/Mode1/Name"));
+        Assert.False(Play.Shown("Canvas/Mode0") || Play.Shown("Canvas/Mode2") || Play.Shown("Canvas/Mode3"));
         Menu.Go("Canvas/Back");
         Assert.Equal("Grage", Application.loadedLevelName);
 

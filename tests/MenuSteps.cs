@@ -29,23 +29,9 @@ public static class Menu
         Assert.Equal("Grage", Application.loadedLevelName);
     }
 
-    public static bool Shown(string path)
-    {
-        GameObject go = Host.Find(path);
-        return go != null && Host.Visible(go);
-    }
-
     /// <summary>The dialog's text, or null when no dialog is open.</summary>
     public static string Said()
     {
-        return Shown(Dialog + "Info") ? Play.Text(Dialog + "Info") : null;
-    }
-
-    /// <summary>A game-data record as the game reads it (its setters save).</summary>
-    public static T Record<T>(string key) where T : class, new()
-    {
-        T data;
-        Main.Sington().GetGameDate().TryGetCustom(key, out data);
-        return data;
+        return Play.Shown(Dialog + "Info") ? Play.Text(Dialog + "Info") : null;
     }
 }

@@ -1,6 +1,7 @@
 // Shared by the tests: the game started as the host starts it, on a PlayerPrefs file of its own, with the
 // log kept. The engine is one process-wide loop, so the tests run one at a time.
 using System.Collections.Generic;
+using GameDataEditor;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -15,9 +16,15 @@ public static class Play
     /// <summary>A first start: no saved data, English, as the player's first run.</summary>
     public static void Fresh(bool editor = false)
     {
-        Prefs = Path.Combine(Path.GetTempPath(), "prefs-" + System.Guid.NewGuid().ToString("N") + ".json");
+        Prefs = NewPrefs();
         LanguageCtrl.nowLanguage = "En";
         Start(editor);
+    }
+
+    /// <summary>A PlayerPrefs file no run has used.</summary>
+    public static string NewPrefs()
+    {
+        return Path.Combine(Path.GetTempPath(), "prefs-" + System.Guid.NewGuid().ToString("N") + ".json");
     }
 
     /// <summary>The game started again on the same saved data.</summary>
@@ -46,4 +53,18 @@ public static class Play
     public static string Text(string path) { return Find<UnityEngine.UI.Text>(path).text; }
 
     public static void Click(string path) { Assert.True(Host.Click(path), "could not click " + path); }
+
+    public static bool Shown(string path)
+    {
+        GameObject go = Host.Find(path);
+        return go != null && Host.Visible(go);
+    }
+
+    /// <summary>A game-data record as the game reads it (its setters save).</summary>
+    public static T Record<T>(string key) where T : class, new()
+    {
+        T data;
+        Main.Sington().GetGameDate().TryGetCustom(key, out data);
+        return data;
+    }
 }
