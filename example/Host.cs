@@ -11,7 +11,7 @@ public static class Host
 {
     public static Action<string> Print = Console.WriteLine;
 
-    /// <summary>Runs one command line; false when it asks to quit.</summary>
+    /// <summary>Runs one command line; false when it asks to quit or the game has quit.</summary>
     public static bool Execute(string line)
     {
         string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
@@ -33,10 +33,11 @@ public static class Host
                 break;
             case "tilt": Engine.SetAcceleration(new Vector3(Number(arg), 0, 0)); Engine.Frame(); break;
             case "swipe": Swipe(arg); break;
+            case "slide": Slide(arg); break;
             case "wait": Engine.Run(Number(arg)); break;
             default: Print("unknown command: " + words[0]); break;
         }
-        return true;
+        return !Engine.HasQuit;
     }
 
     static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
@@ -112,6 +113,19 @@ public static class Host
     }
 
     public static bool Click(string path) { return Touch(path, Pointer.Click); }
+
+    /// <summary>"PATH VALUE": a finger drags the slider at path to the value, so its onValueChanged runs.</summary>
+    static void Slide(string arg)
+    {
+        int space = arg.LastIndexOf(' ');
+        float value = Number(arg.Substring(space + 1));
+        Touch(arg.Substring(0, Mathf.Max(space, 0)), go =>
+        {
+            Slider slider = go.GetComponent<Slider>();
+            if (slider != null) slider.value = value;
+            return slider != null;
+        });
+    }
 
     /// <summary>A quick stroke of one finger across the screen, over three frames.</summary>
     public static void Swipe(string direction)

@@ -25,13 +25,16 @@ public static class Levels
         Engine.Scene("Tutorial", TutorialScene);
     }
 
-    /// <summary>A level scene: the game, its camera and its UI; InGame spawns the car and the level.</summary>
+    /// <summary>
+    /// A level scene: the game, its camera and its UI; InGame spawns the car and the level. The tutorial's
+    /// (an editor level, its car and course in the scene) offers no way back to the garage.
+    /// </summary>
     static InGame Stage(bool editorLevel)
     {
         InGame game = Build.Obj("InGame", null, Vector3.zero).AddComponent<InGame>();
         game.isEditorLevel = editorLevel;
         game.followCamera = FollowCamera();
-        game.ui = Ui();
+        game.ui = Ui(!editorLevel);
         return game;
     }
 
@@ -56,7 +59,7 @@ public static class Levels
         return follow;
     }
 
-    static InGameUI Ui()
+    static InGameUI Ui(bool garage)
     {
         Transform canvas = Build.Node("Canvas", null).transform;
         InGameUI ui = canvas.gameObject.AddComponent<InGameUI>();
@@ -101,7 +104,7 @@ public static class Levels
         Transform pause = Build.Panel(canvas, "Pause", false).transform;
         Build.Button(pause, "ContinueGame", ui.ContinueGame);
         Build.Button(pause, "ResetGame", ui.ResetGame);
-        Build.Button(pause, "BackGarage", ui.BackGarage);
+        if (garage) Build.Button(pause, "BackGarage", ui.BackGarage);
         ui.sensitivityBar = Build.Slider(pause, "Sensitivity", 1, 5, 2);
         PauseSetCtrl setCtrl = Build.Node("PauseSetCtrl", pause).AddComponent<PauseSetCtrl>();
         setCtrl.page = Build.Node("Page", setCtrl.transform).transform;
@@ -109,7 +112,7 @@ public static class Levels
         setCtrl.left = Build.Button(setCtrl.transform, "Left", setCtrl.Left).gameObject;
         setCtrl.right = Build.Button(setCtrl.transform, "Right", setCtrl.Right).gameObject;
 
-        ui.gameover = Results(canvas, ui);
+        ui.gameover = Results(canvas, ui, garage);
         return ui;
     }
 
@@ -129,7 +132,7 @@ public static class Levels
     }
 
     /// <summary>The results screen: rows time, stars and points (own value, target, tick), medal, score, coins.</summary>
-    static GameOver Results(Transform canvas, InGameUI ui)
+    static GameOver Results(Transform canvas, InGameUI ui, bool garage)
     {
         Transform panel = Build.Panel(canvas, "GameOver", false).transform;
         GameOver over = panel.gameObject.AddComponent<GameOver>();
@@ -159,7 +162,7 @@ public static class Levels
         Build.Button(Build.Panel(panel, "GameOverButton", false).transform, "NextLevel", ui.NextLevel);
         Transform buttons2 = Build.Panel(panel, "GameOverButton2", false).transform;
         Build.Button(buttons2, "ResetGame", ui.ResetGame);
-        Build.Button(buttons2, "BackGarage", ui.BackGarage);
+        if (garage) Build.Button(buttons2, "BackGarage", ui.BackGarage);
         return over;
     }
 

@@ -15,6 +15,9 @@ public static class Prefabs
             GameObject panel = Build.Node("ExitGame", null);
             panel.AddComponent<UnityEngine.UI.Image>();
             Build.Label(panel.transform, "Info", "EXIT GAME");
+            // The open dialog is the one Main named ExitGame.
+            Build.Button(panel.transform, "no", () => Object.Destroy(GameObject.Find("ExitGame")));
+            Build.Button(panel.transform, "yes", Application.Quit);
             return panel;
         });
         foreach (string key in Cars)

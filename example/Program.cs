@@ -1,7 +1,7 @@
 // The start: the host's part of the Unity player. It starts the game as the player does, then reads one
 // command a line from standard input (see Host) until "quit" or the end of input.
 //   dotnet run --project example -- [--prefs FILE] [--editor]
-//   --prefs FILE   the PlayerPrefs file of this run (default playerprefs.json); a new file starts fresh
+//   --prefs FILE   the PlayerPrefs file of this run (default player.prefs.json); a new file starts fresh
 //   --editor       run as in the Unity editor (Application.isEditor: keyboard driving)
 using System;
 
@@ -9,7 +9,7 @@ public static class Program
 {
     public static int Main(string[] args)
     {
-        string prefs = "playerprefs.json";
+        string prefs = "player.prefs.json";
         bool editor = false;
         for (int i = 0; i < args.Length; i++)
         {

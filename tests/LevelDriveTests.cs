@@ -61,7 +61,7 @@ public class LevelDriveTests
         Assert.Equal(time, Play.Text("Canvas/GameRun/Time"));
         Assert.True(Play.Shown("Canvas/Pause") && !Play.Shown("Canvas/GameRun"));
         Play.Click("Canvas/Pause/PauseSetCtrl/Right");
-        Play.Find<Slider>("Canvas/Pause/Sensitivity").value = 4;
+        Host.Execute("slide Canvas/Pause/Sensitivity 4");
         Play.Click("Canvas/Pause/ContinueGame");
         Engine.Run(0.5f);
         Assert.True(Drive.At.z > z);
@@ -77,5 +77,9 @@ public class LevelDriveTests
         Assert.Equal(4, Play.Find<Slider>("Canvas/Pause/Sensitivity").value);
         Play.Start();
         Assert.Equal(1, Main.Sington().ctrlType);
+        Drive.Load(1);
+        Assert.Equal(4, Play.Find<Slider>("Canvas/Pause/Sensitivity").value);
+        Engine.Frame();
+        Assert.Equal(4, Drive.Car.changeSpeed);
     }
 }

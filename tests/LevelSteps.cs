@@ -14,13 +14,19 @@ public static class Drive
     public static CarInput Car { get { return InGame.single.car; } }
     public static Vector3 At { get { return Car.transform.position; } }
 
-    /// <summary>
-    /// Level n on a first start, with the car chosen, as Join records it and Loading loads it (a frame first,
-    /// so that Main has started and is kept across the load).
-    /// </summary>
+    /// <summary>Level n on a first start.</summary>
     public static InGame Level(int n, bool editor = false, string car = "car1")
     {
         Play.Fresh(editor);
+        return Load(n, car);
+    }
+
+    /// <summary>
+    /// Level n with the car chosen, as Join records it and Loading loads it (a frame first, so that Main has
+    /// started and is kept across the load).
+    /// </summary>
+    public static InGame Load(int n, string car = "car1")
+    {
         Main main = Main.Sington();
         Engine.Frame();
         main.GetGameDate().TryGetCustom("level" + n, out main.level);

@@ -61,6 +61,7 @@ public class MenuCoverTests
         Assert.Equal("car5", Main.Sington().nowCar);
         Engine.Run(3);
         Assert.Equal("Tutorial", Application.loadedLevelName);
+        Assert.True(Host.Find("Canvas/Pause/BackGarage") == null && Host.Find("Canvas/GameOver/GameOverButton2/BackGarage") == null);
 
         Play.Start();
         Menu.Cover();
@@ -82,13 +83,19 @@ public class MenuCoverTests
     }
 
     [Fact]
-    public void EscapeOpensOneExitDialogButNotWhileLoadingOrInTheTutorial()
+    public void EscapeOpensOneExitDialogItsNoClosesItItsYesQuitsButNotWhileLoadingOrInTheTutorial()
     {
         Play.Fresh();
         Menu.Cover();
         Escape();
         Escape();
         Assert.Single(Engine.LiveObjects(), g => g.name == "ExitGame");
+        Assert.True(Host.Execute("click ExitGame/no"));
+        Assert.DoesNotContain(Engine.LiveObjects(), g => g.name == "ExitGame");
+        Escape();
+        Assert.False(Host.Execute("click ExitGame/yes"));
+        Play.Start();
+        Menu.Cover();
 
         Play.Click("Canvas/Show/Play");
         while (Application.loadedLevelName != "Loading" && Time.time < 10) Engine.Frame();

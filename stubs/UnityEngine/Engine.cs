@@ -35,6 +35,9 @@ namespace UnityEngine
 
         public static bool IsEditor;
 
+        /// <summary>Set by Application.Quit.</summary>
+        public static bool HasQuit { get; internal set; }
+
         /// <summary>The Resources folder shipped beside the game's assembly.</summary>
         public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
 
@@ -231,6 +234,7 @@ namespace UnityEngine
             Physics.Clear();
             Input.Clear();
             Application.loadedLevelName = string.Empty;
+            HasQuit = false;
             Time.time = Time.deltaTime = Time.realtimeSinceStartup = Time.unscaledDeltaTime = fixedClock = 0f;
             Time.frameCount = 0;
             Time.timeScale = 1f;

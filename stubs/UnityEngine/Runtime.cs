@@ -37,6 +37,9 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; } = string.Empty;
         public static bool isEditor { get { return Engine.IsEditor; } }
 
+        /// <summary>Ends the player's run: the host stops when it sees Engine.HasQuit.</summary>
+        public static void Quit() { Engine.HasQuit = true; }
+
         /// <summary>The level is loaded at the end of the frame.</summary>
         public static void LoadLevel(string name) { Engine.RequestLoad(name, null); }
 
