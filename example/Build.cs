@@ -61,13 +61,24 @@ public static class Build
         return Node(name, parent).AddComponent<Image>();
     }
 
-    /// <summary>A button named after the method it calls, wired as the editor wires onClick.</summary>
+    /// <summary>The buttons' click sound: placeholder audio.</summary>
+    static readonly AudioClip ClickClip = new AudioClip { name = "click" };
+
     public static Button Button(Transform parent, string name, UnityAction click)
+    {
+        return Button<Button>(parent, name, click);
+    }
+
+    /// <summary>
+    /// A button named after the method it calls, wired as the editor wires onClick, with its click sound.
+    /// </summary>
+    public static T Button<T>(Transform parent, string name, UnityAction click) where T : Button
     {
         GameObject go = Node(name, parent);
         go.AddComponent<Image>();
-        Button b = go.AddComponent<Button>();
+        T b = go.AddComponent<T>();
         if (click != null) b.onClick.AddPersistentListener(click);
+        go.AddComponent<ButtonSound>().click = ClickClip;
         return b;
     }
 

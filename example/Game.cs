@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static class Game
 {
-    public static void Start(string prefsPath, bool editor)
+    public static void Start(string prefsPath, bool editor, string scene = "LanguageChoose")
     {
         Engine.Reset();
         Engine.Layers[8] = "Road";
@@ -15,7 +15,8 @@ public static class Game
         Menus.Register();
         Prefabs.Register();
         Levels.Register();
-        Engine.LoadScene("LanguageChoose");
+        Demo.Register();
+        Engine.LoadScene(scene);
         Engine.Frame();
     }
 }

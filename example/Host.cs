@@ -34,6 +34,7 @@ public static class Host
             case "tilt": Engine.SetAcceleration(new Vector3(Number(arg), 0, 0)); Engine.Frame(); break;
             case "swipe": Swipe(arg); break;
             case "slide": Slide(arg); break;
+            case "where": Where(arg); break;
             case "wait": Engine.Run(Number(arg)); break;
             default: Print("unknown command: " + words[0]); break;
         }
@@ -113,6 +114,15 @@ public static class Host
     }
 
     public static bool Click(string path) { return Touch(path, Pointer.Click); }
+
+    /// <summary>What the eye sees of the object at path: its world position, rotation (euler angles) and scale.</summary>
+    static void Where(string path)
+    {
+        GameObject go = Find(path);
+        if (go == null) { Print("nothing at " + path); return; }
+        Transform t = go.transform;
+        Print(PathOf(go) + ": position " + t.position + " rotation " + t.eulerAngles + " scale " + t.lossyScale);
+    }
 
     /// <summary>"PATH VALUE": a finger drags the slider at path to the value, so its onValueChanged runs.</summary>
     static void Slide(string arg)

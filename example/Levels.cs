@@ -43,6 +43,7 @@ public static class Levels
         SmoothFollow follow = Build.Obj("FollowCamera", null, new Vector3(0, 5, -10)).AddComponent<SmoothFollow>();
         follow.theCameraparent = Build.Obj("CameraParent", follow.transform, Vector3.zero).transform;
         follow.theCamera = Build.Obj("Camera", follow.theCameraparent, Vector3.zero).AddComponent<Camera>();
+        follow.theCamera.gameObject.AddComponent<CameraScale>();
         Transform views = Build.Obj("CameraPositions", null, Vector3.zero).transform;
         follow.pointList = new CameraPositionDate[Views.Length];
         for (int i = 0; i < Views.Length; i++)

@@ -37,7 +37,7 @@ public static class Menus
     {
         LanguageChoose choose = Build.Obj("LanguageChoose", null, Vector3.zero).AddComponent<LanguageChoose>();
         Transform canvas = Canvas();
-        Build.Say(canvas, "Title", "t_Language");
+        Build.Say(canvas, "Title", "t_Language").gameObject.AddComponent<NicerOutline>();
         Build.Button(canvas, "Cn", choose.Cn);
         Build.Button(canvas, "En", choose.En);
     }
@@ -50,9 +50,13 @@ public static class Menus
         cover.lookTarget = Build.Obj("LookTarget", null, new Vector3(0, 1, 5)).transform;
         Transform canvas = Canvas();
         Transform show = Build.Panel(canvas, "Show", true).transform;
-        Build.Say(Build.Button(show, "Play", cover.Play).transform, "Text", "t0");
+        Button play = Build.Button(show, "Play", cover.Play);
+        Build.Say(play.transform, "Text", "t0");
+        Build.Add<ColorFollow>(Build.Picture(play.transform, "Icon").gameObject, c => c.target = play);
         Build.Button(show, "Setting", cover.Setting);
-        Build.Picture(show, "RemoveAdButton").gameObject.AddComponent<RemoveAdButton>();
+        GameObject removeAd = Build.Picture(show, "RemoveAdButton").gameObject;
+        removeAd.AddComponent<RemoveAdButton>();
+        removeAd.AddComponent<HoouseAdAnim>();
         Transform setting = Build.Panel(canvas, "Setting", false).transform;
         Build.Say(setting, "Title", "t1");
         cover.music = Switch(setting, "OnMusic", cover.OnMusic);
@@ -114,9 +118,14 @@ public static class Menus
         Garage garage = root.AddComponent<Garage>();
         garage.carMakerPoint = Build.Obj("CarMakerPoint", root.transform, Vector3.zero).transform;
         Build.Box(Build.Obj("Floor", root.transform, new Vector3(0, -0.5f, 0)), new Vector3(10, 1, 10), false, "Road");
+        Transform pivot = Build.Obj("CameraPivot", root.transform, Vector3.zero).transform;
+        pivot.gameObject.AddComponent<RotateCamera>();
+        Build.Obj("Camera", pivot, new Vector3(0, 2, -8)).AddComponent<Camera>();
         Transform canvas = Build.Node("Canvas", root.transform).transform;
         garage.pageText = Build.Label(canvas, "PageText");
         garage.carName = Build.Label(canvas, "CarName");
+        garage.carName.resizeTextForBestFit = true;
+        garage.carName.gameObject.AddComponent<BestFitOutline>();
         garage.medal1st = Build.Label(canvas, "Medal1st");
         garage.medal2st = Build.Label(canvas, "Medal2st");
         garage.medal3st = Build.Label(canvas, "Medal3st");
@@ -124,8 +133,8 @@ public static class Menus
         garage.speed = Attribute(canvas, "Speed");
         garage.stable = Attribute(canvas, "Stable");
         garage.nos = Attribute(canvas, "Nos");
-        Build.Button(canvas, "Left", garage.Left).gameObject.AddComponent<UITween>();
-        Build.Button(canvas, "Right", garage.Right).gameObject.AddComponent<UITween>();
+        Arrow(canvas, "Left", garage.Left);
+        Arrow(canvas, "Right", garage.Right);
         Transform buy = Build.Panel(canvas, "BuyButton", false).transform;
         Build.Button(buy, "OnBuyCar", garage.OnBuyCar);
         garage.carneedcoins = Build.Label(buy, "CarNeedCoins");
@@ -137,6 +146,14 @@ public static class Menus
         garage.updatePanel = Parts(canvas);
         ItemBar(canvas);
         Windows();
+    }
+
+    /// <summary>A page arrow: its 3D model takes the button's tint.</summary>
+    static void Arrow(Transform parent, string name, UnityEngine.Events.UnityAction click)
+    {
+        ButtonColorToChild arrow = Build.Button<ButtonColorToChild>(parent, name, click);
+        arrow.gameObject.AddComponent<UITween>();
+        Build.Obj("Model", arrow.transform, Vector3.zero).AddComponent<MeshRenderer>();
     }
 
     static AttributeBar Attribute(Transform parent, string name)
