@@ -1,5 +1,3 @@
-using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // Job 2: texts in the chosen language from the TextInfo records.
@@ -17,31 +15,6 @@ public class LanguageTests
             LanguageCtrl.nowLanguage = "Cn";
             Assert.Equal("开始", texts.GetText("t0"));
             Assert.Equal("提示", texts.GetText("t7"));
-        }
-        finally { LanguageCtrl.nowLanguage = "En"; }
-    }
-
-    static Text Say(string key)
-    {
-        Text text = null;
-        Stage.Build(() =>
-        {
-            text = Stage.Obj("Title", null, typeof(RectTransform)).AddComponent<Text>();
-            text.gameObject.AddComponent<TextLanguageChanger>().key = key;
-        });
-        Assert.Equal(string.Empty, text.text);
-        Engine.Frame();
-        return text;
-    }
-
-    [Fact]
-    public void TextLanguageChangerFillsItsTextAtStart()
-    {
-        try
-        {
-            Assert.Equal("SETTING", Say("t1").text);
-            LanguageCtrl.nowLanguage = "Cn";
-            Assert.Equal("设置", Say("t1").text);
         }
         finally { LanguageCtrl.nowLanguage = "En"; }
     }

@@ -28,6 +28,17 @@ public class LevelFinishTests
         Engine.Run(2.5f);
         Assert.Equal("LevelSelect", Application.loadedLevelName);
         Assert.Equal(2, Main.Sington().nowLevel);
+
+        // The tutorial (the first Play starts it with car5): Next level takes car1 and goes to the level select.
+        Main.Sington().nowCar = "car5";
+        Play.Scene("Tutorial");
+        Play.Click("Canvas/TutorialPanel/Tip0/ClosePanel");
+        Drive.Game.Finish();
+        Engine.Run(6.5f);
+        Play.Click("Canvas/GameOver/GameOverButton/NextLevel");
+        Engine.Run(2.5f);
+        Assert.Equal("car1", Main.Sington().nowCar);
+        Assert.Equal("LevelSelect", Application.loadedLevelName);
     }
 
     [Fact]

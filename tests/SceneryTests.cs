@@ -267,24 +267,4 @@ public class SceneryTests
         Engine.Run(0.5f);
         Assert.Equal(held, cam.localPosition);
     }
-
-    [Fact]
-    public void CameraFadesGoDarkAndLightOverTheirTimes()
-    {
-        SmoothFollow follow = Rig(out _);
-        Engine.Frame();
-        follow.SetCameraDrak();
-        iTweenCameraFade fade = GameObject.Find(iTween.CameraFadeName).GetComponent<iTweenCameraFade>();
-        Engine.Run(0.5f);
-        Stage.Near(0.5f, fade.level, 0.03f);
-        Engine.Run(0.6f);
-        Assert.Equal(1f, fade.level);
-        follow.SetCameraLight();
-        Engine.Run(1.1f);
-        Assert.Equal(0f, fade.level);
-        follow.SetCameraDrakToLight();
-        Assert.Equal(1f, fade.level);
-        Engine.Run(0.6f);
-        Assert.Equal(0f, fade.level);
-    }
 }

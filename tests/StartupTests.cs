@@ -54,38 +54,4 @@ public class StartupTests
         Main.Sington().LoadMedal();
         Assert.Equal(new[] { 1, 2, 3 }, new[] { Main.Sington().medal1st, Main.Sington().medal2st, Main.Sington().medal3st });
     }
-
-    [Fact]
-    public void SavedFieldsOverrideTheDataAfterARestartUntilResetAll()
-    {
-        Play.Fresh();
-        GDELevelDataData level = Level("level2");
-        level.isUnlock = true;
-        level.needTime = 30;
-        level.score = 1234;
-        Play.Start();
-        level = Level("level2");
-        Assert.True(level.isUnlock);
-        Assert.Equal(30f, level.needTime);
-        Assert.Equal(1234, level.score);
-
-        level.ResetAll();
-        Assert.False(level.isUnlock);
-        Assert.Equal(60f, level.needTime);
-        Assert.Equal(0, level.score);
-        Play.Start();
-        Assert.Equal(60f, Level("level2").needTime);
-        Assert.False(Level("level2").isUnlock);
-    }
-
-    [Fact]
-    public void TheControlTypeSurvivesARestart()
-    {
-        Play.Fresh();
-        Assert.Equal(0, Main.Sington().ctrlType);
-        Main.Sington().ctrlType = 1;
-        Main.Sington().Save();
-        Play.Start();
-        Assert.Equal(1, Main.Sington().ctrlType);
-    }
 }

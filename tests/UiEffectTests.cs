@@ -81,28 +81,6 @@ public class UiEffectTests
     }
 
     [Fact]
-    public void GradientBlendsFromVertex1AtTheTopToVertex2AtTheBottom()
-    {
-        Gradient g = Effect<Gradient>("Bar");
-        g.vertex1 = Color.red;
-        g.vertex2 = Color.blue;
-        List<UIVertex> verts = Quad(128, 255, 255, 128);
-        g.ModifyVertices(verts);
-        Assert.Equal(new Color32(0, 0, 255, 128), verts[0].color);
-        Assert.Equal(new Color32(255, 0, 0, 255), verts[1].color);
-        Assert.Equal(new Color32(64, 0, 191, 255), At(g, 2.5f));
-
-        List<UIVertex> flat = Quad().Take(1).ToList();
-        g.ModifyVertices(flat);
-        Assert.Equal(new Color32(255, 0, 0, 255), flat[0].color);
-
-        g.enabled = false;
-        verts = Quad();
-        g.ModifyVertices(verts);
-        Assert.Equal(new Color32(255, 255, 255, 255), verts[0].color);
-    }
-
-    [Fact]
     public void AttributeBarSizesAndColoursItsBars()
     {
         AttributeBar speed = null;

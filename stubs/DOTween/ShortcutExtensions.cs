@@ -136,7 +136,7 @@ namespace DG.Tweening
                 switch (mode)
                 {
                     case RotateMode.Fast:
-                        var q = Slerp(q0, q1, f);
+                        var q = Quaternion.SlerpUnclamped(q0, q1, f);   // f outside 0..1 goes on along the same arc (OutBack)
                         if (local) tr.localRotation = q; else tr.rotation = q;
                         break;
                     case RotateMode.FastBeyond360:
@@ -153,31 +153,8 @@ namespace DG.Tweening
                         break;
                 }
             };
-            tw.distance = () => mode == RotateMode.Fast ? Angle(q0, q1) : Len(e1.x - e0.x, e1.y - e0.y, e1.z - e0.z);
+            tw.distance = () => mode == RotateMode.Fast ? Quaternion.Angle(q0, q1) : Len(e1.x - e0.x, e1.y - e0.y, e1.z - e0.z);
             return DOTween.Add(tw);
-        }
-
-        static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
-
-        static float Angle(Quaternion a, Quaternion b)
-        { return (float)(2 * Math.Acos(Math.Min(1.0, Math.Abs(Dot(a, b)))) * 180 / Math.PI); }
-
-        /// <summary>Spherical interpolation the short way; f outside 0..1 goes on along the same arc (OutBack).</summary>
-        static Quaternion Slerp(Quaternion a, Quaternion b, float f)
-        {
-            double dot = Dot(a, b);
-            if (dot < 0) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); dot = -dot; }
-            double wa, wb;
-            if (dot > 0.9999) { wa = 1 - f; wb = f; }
-            else
-            {
-                double theta = Math.Acos(dot), s = Math.Sin(theta);
-                wa = Math.Sin((1 - f) * theta) / s;
-                wb = Math.Sin(f * theta) / s;
-            }
-            double x = wa * a.x + wb * b.x, y = wa * a.y + wb * b.y, z = wa * a.z + wb * b.z, w = wa * a.w + wb * b.w;
-            double n = Math.Sqrt(x * x + y * y + z * z + w * w);
-            return new Quaternion((float)(x / n), (float)(y / n), (float)(z / n), (float)(w / n));
         }
 
         /// <summary>duration*vibrato stretches between random points; each point lies opposite the

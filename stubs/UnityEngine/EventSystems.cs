@@ -19,16 +19,10 @@ namespace UnityEngine.EventSystems
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 
-    public class BaseEventData
-    {
-        public bool used { get; private set; }
-        public void Use() { used = true; }
-        public void Reset() { used = false; }
-    }
+    public class BaseEventData { }
 
     public class PointerEventData : BaseEventData
     {
-        public int pointerId;
         public Vector2 position;
         /// <summary>The object that took the press (set by Pointer once a down handler received it).</summary>
         public GameObject pointerPress;

@@ -11,7 +11,7 @@ namespace UnityEngine.Events
     /// <summary>
     /// Listeners in two lists, as Unity keeps them: persistent ones (wired in a scene or prefab, here
     /// by the host through AddPersistentListener; copied by Instantiate with their targets mapped to
-    /// the clone) and runtime ones (AddListener; not copied, and the only ones the Remove calls touch).
+    /// the clone) and runtime ones (AddListener; not copied, and the only ones RemoveAllListeners clears).
     /// Invoke runs the persistent ones first, over a snapshot, so a listener may change the lists.
     /// </summary>
     [Serializable]
@@ -26,8 +26,6 @@ namespace UnityEngine.Events
             m_RuntimeCalls.Add(call);
         }
 
-        protected void Remove(TAction call) { m_RuntimeCalls.RemoveAll(c => c.Equals(call)); }
-
         protected void AddPersistent(TAction call)
         {
             if (call == null) throw new ArgumentNullException("call");
@@ -35,8 +33,6 @@ namespace UnityEngine.Events
         }
 
         public void RemoveAllListeners() { m_RuntimeCalls.Clear(); }
-
-        public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
 
         protected void Run(Action<TAction> call)
         {
@@ -54,7 +50,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventListeners<UnityAction>
     {
         public void AddListener(UnityAction call) { Add(call); }
-        public void RemoveListener(UnityAction call) { Remove(call); }
         /// <summary>The host's scene wiring (the editor's job in Unity).</summary>
         public void AddPersistentListener(UnityAction call) { AddPersistent(call); }
         public void Invoke() { Run(c => c()); }
@@ -64,7 +59,6 @@ namespace UnityEngine.Events
     public abstract class UnityEvent<T0> : UnityEventListeners<UnityAction<T0>>
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
         /// <summary>The host's scene wiring (the editor's job in Unity).</summary>
         public void AddPersistentListener(UnityAction<T0> call) { AddPersistent(call); }
         public void Invoke(T0 arg0) { Run(c => c(arg0)); }

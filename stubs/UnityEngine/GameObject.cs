@@ -154,7 +154,6 @@ namespace UnityEngine
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
     }
 
     public class Component : Object
@@ -183,7 +182,6 @@ namespace UnityEngine
         public Renderer renderer { get { return owner.renderer; } }
         public Collider collider { get { return owner.collider; } }
         public Camera camera { get { return owner.camera; } }
-        public ParticleSystem particleSystem { get { return owner.particleSystem; } }
     }
 
     public class Behaviour : Component

@@ -33,8 +33,6 @@ namespace UnityEngine
 
         public Vector3 velocity { get { return linear; } set { linear = value; sleeping = false; } }
         public Vector3 angularVelocity { get { return angular; } set { angular = value; sleeping = false; } }
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
         public void Sleep() { sleeping = true; linear = angular = Vector3.zero; }
 
@@ -108,7 +106,6 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh;
-        public bool convex;
 
         internal override void LocalBox(out Vector3 c, out Vector3 half)
         {
@@ -123,7 +120,6 @@ namespace UnityEngine
         public Vector3 point;
         public Vector3 normal;
         public Collider thisCollider;
-        public Collider otherCollider;
     }
 
     public class Collision
@@ -251,11 +247,6 @@ namespace UnityEngine
             return hit;
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-        {
-            return Raycast(origin, direction, out RaycastHit hit, maxDistance, layerMask);
-        }
-
         class Entry
         {
             public Collider collider;
@@ -327,7 +318,7 @@ namespace UnityEngine
             Rigidbody a = self.attachedRigidbody, b = other.attachedRigidbody;
             Vector3 va = a != null ? a.velocity : Vector3.zero, vb = b != null ? b.velocity : Vector3.zero;
             Vector3 ca = self.bounds.center, cb = other.bounds.center;
-            ContactPoint contact = new ContactPoint { point = (ca + cb) * 0.5f, normal = (ca - cb).normalized, thisCollider = self, otherCollider = other };
+            ContactPoint contact = new ContactPoint { point = (ca + cb) * 0.5f, normal = (ca - cb).normalized, thisCollider = self };
             return new Collision { collider = other, contacts = new[] { contact }, relativeVelocity = va - vb };
         }
     }

@@ -174,9 +174,7 @@ namespace UnityEngine
     {
         public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
         public TouchPhase phase;
-        public int tapCount;
     }
 
     /// <summary>The device state of the current frame, fed by the host through Engine.</summary>
@@ -192,12 +190,9 @@ namespace UnityEngine
         public static Touch[] touches { get { return (Touch[])current.Clone(); } }
         public static int touchCount { get { return current.Length; } }
 
-        public static bool GetKey(string name) { return held.Contains(name.ToLowerInvariant()); }
         public static bool GetKeyDown(string name) { return down.Contains(name.ToLowerInvariant()); }
         public static bool GetKeyUp(string name) { return up.Contains(name.ToLowerInvariant()); }
-        public static bool GetKey(KeyCode key) { return GetKey(Name(key)); }
         public static bool GetKeyDown(KeyCode key) { return GetKeyDown(Name(key)); }
-        public static bool GetKeyUp(KeyCode key) { return GetKeyUp(Name(key)); }
         public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
 
         static string Name(KeyCode key)

@@ -115,7 +115,6 @@ namespace UnityEngine.UI
         Color m_OwnColor, m_Applied;
 
         public ColorBlock colors { get { return m_Colors; } set { m_Colors = value; Evaluate(true, false); } }
-        public bool interactable { get { return m_Interactable; } set { if (m_Interactable == value) return; m_Interactable = value; Evaluate(false, false); } }
 
         /// <summary>The graphic tinted; when unset, the object's own Graphic.</summary>
         public Graphic targetGraphic
@@ -252,15 +251,6 @@ namespace UnityEngine.UI
         public Color32 color;
         public Vector2 uv0;
         public Vector2 uv1;
-
-        public static UIVertex simpleVert = new UIVertex
-        {
-            position = new Vector3(0f, 0f, 0f),
-            normal = new Vector3(0f, 0f, -1f),
-            color = new Color32(255, 255, 255, 255),
-            uv0 = new Vector2(0f, 0f),
-            uv1 = new Vector2(0f, 0f),
-        };
     }
 
     public interface IVertexModifier { void ModifyVertices(List<UIVertex> verts); }

@@ -1,6 +1,6 @@
 // Stand-in for the ad and billing SDK's component base (ZallalinComponent): a plain stand-in.
-// The game overrides these callbacks; the SDK stand-in calls them only when a test completes a
-// purchase or a video.
+// The game overrides these callbacks; the SDK stand-in calls BuySucceeded only when a test
+// completes a purchase, and never OnUnityVideoAdCompleted.
 using UnityEngine;
 
 public class ZallalinComponent : MonoBehaviour

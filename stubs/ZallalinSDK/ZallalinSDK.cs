@@ -1,7 +1,7 @@
 // Stand-in for the ad and billing SDK (ZallalinSDK): a plain stand-in. Billing always answers
 // unpaid (the request is only recorded), no rewarded video is ever ready, interstitial requests
-// are counted. Only a test may complete a purchase or a video (CompletePendingPurchase /
-// CompletePendingVideo); nothing in the game or the host calls them.
+// are counted. Only a test may complete a purchase (CompletePendingPurchase); nothing in the game
+// or the host calls it.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -25,14 +25,10 @@ public class ZallalinSDK : MonoBehaviour
     public int priority;
     /// <summary>Every ShowInterstisialAdmob call.</summary>
     public int interstitialRequests;
-    /// <summary>The calls made while interstitials were on.</summary>
-    public int interstitialsShown;
     /// <summary>The billing keys asked for, in order.</summary>
     public readonly List<string> billRequests = new List<string>();
-    public int videoRequests;
 
     ZallalinComponent buyer;
-    ZallalinComponent viewer;
 
     public void BillItem(ZallalinComponent component, string key)
     {
@@ -42,8 +38,6 @@ public class ZallalinSDK : MonoBehaviour
 
     public void WatchRewardUnityVideoAd(ZallalinComponent component)
     {
-        videoRequests++;
-        viewer = component;
     }
 
     public bool IsRewardUnityVideoAdReady()
@@ -54,7 +48,6 @@ public class ZallalinSDK : MonoBehaviour
     public void ShowInterstisialAdmob(string place)
     {
         interstitialRequests++;
-        if (isAdmobInterstitialOpen) interstitialsShown++;
     }
 
     public void change_priority(int value)
@@ -74,16 +67,6 @@ public class ZallalinSDK : MonoBehaviour
         buyer = null;
         if (c == null) return false;
         c.BuySucceeded();
-        return true;
-    }
-
-    /// <summary>TEST ONLY: the last requested video is watched; OnUnityVideoAdCompleted goes to its component.</summary>
-    public bool CompletePendingVideo()
-    {
-        ZallalinComponent c = viewer;
-        viewer = null;
-        if (c == null) return false;
-        c.OnUnityVideoAdCompleted();
         return true;
     }
 }
