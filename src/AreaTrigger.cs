@@ -77,7 +77,7 @@ public class AreaTrigger : MonoBehaviour
     public void OnTriggerExit(Collider other)
     {
         // Exit is reported only once the position is outside the polygon. Otherwise Update keeps
-        // sending stay for it.
+        // sending stay for it until then.
         if (ContainsPoint(other.transform.position))
             insideObjects.Add(other);
         else
@@ -91,9 +91,20 @@ public class AreaTrigger : MonoBehaviour
 
     public void Update()
     {
-        foreach (Collider other in insideObjects)
+        // A listed collider gets its exit once its position leaves the polygon; a destroyed one is
+        // dropped.
+        for (int i = insideObjects.Count - 1; i >= 0; i--)
         {
-            gameObject.SendMessage("OnAreaTriggerStay", other, SendMessageOptions.DontRequireReceiver);
+            Collider other = insideObjects[i];
+            if (other == null)
+                insideObjects.RemoveAt(i);
+            else if (ContainsPoint(other.transform.position))
+                gameObject.SendMessage("OnAreaTriggerStay", other, SendMessageOptions.DontRequireReceiver);
+            else
+            {
+                insideObjects.RemoveAt(i);
+                gameObject.SendMessage("OnAreaTriggerExit", other, SendMessageOptions.DontRequireReceiver);
+            }
         }
     }
 
@@ -151,8 +162,11 @@ public class AreaTrigger : MonoBehaviour
         // convert into local coordinates
         v = transform.InverseTransformPoint(v);
 
-        // outside the height range
-        if (v.y < MinY || v.y > MaxY) return false;
+        // outside the height range; a flat polygon is one unit tall, as UpdateArea builds it
+        float miny = MinY;
+        float maxy = MaxY;
+        if (Mathf.Abs(miny - maxy) < 0.01f) maxy = miny + 1f;
+        if (v.y < miny || v.y > maxy) return false;
 
         // Runs after the height check, so fewer than three points is always outside.
         if (NbCoords < 3) return false; //invalid polygon.
@@ -295,7 +309,7 @@ public class AreaTrigger : MonoBehaviour
         {
             // Swaps the positions of the two rings so that indices 0..n-1 wind clockwise. Only
             // positions change, not indices.
-            if (Determinant(0, 1, 2, vertices) != PolygonOrientation.ClockWise)
+            if (Orientation(vertexCount, vertices) != PolygonOrientation.ClockWise)
             {
                 // swap upper/bottom CCWs to upper/bottom CWs if needed
                 for (int i = 0; i < vertexCount; i++)
@@ -347,6 +361,11 @@ public class AreaTrigger : MonoBehaviour
 
         mesh.RecalculateNormals();
         mesh.RecalculateBounds();
+
+        // The collider takes the mesh again, so that it follows the new shape.
+        MeshCollider meshCollider = GetComponent<MeshCollider>();
+        meshCollider.sharedMesh = null;
+        meshCollider.sharedMesh = mesh;
 
     }
 
@@ -467,7 +486,7 @@ public class AreaTrigger : MonoBehaviour
                 {
                     if ((NoInterior(vPos[prevP], vPos[i], vPos[nextP], v, vPos, M, poly_or)) == true)
                     {
-                        float value = SquaredDistance(v[vPos[prevP]].x, v[vPos[prevP]].y, v[vPos[nextP]].x, v[vPos[nextP]].y);
+                        float value = SquaredDistance(v[vPos[prevP]].x, v[vPos[prevP]].z, v[vPos[nextP]].x, v[vPos[nextP]].z);
                         if (value < min)
                         {
                             min = value;

@@ -171,8 +171,12 @@ public class AreaTriggerTests
         Engine.Run(1.7f);   // down to y 3: the box is below the mesh, the position inside the area
         dip.velocity = new Vector3(0, 10, 0);
         Engine.Run(2f);     // back up through the mesh and out at the top
+        dip.velocity = new Vector3(0, -10, 0);
+        Engine.Run(2f);     // down to y 3 again
+        dip.velocity = new Vector3(10, 0, 0);
+        Engine.Run(0.5f);   // out sideways below the mesh: the position leaves the area
 
         string[] said = Play.Log.Where(l => l.Contains(" Area ")).Select(l => l.Substring(0, l.IndexOf(" ("))).ToArray();
-        Assert.Equal(new[] { "0 Area Enter: A", "1 Area Exit: A", "2 Area Enter: B", "3 Area Exit: B" }, said);
+        Assert.Equal(new[] { "0 Area Enter: A", "1 Area Exit: A", "2 Area Enter: B", "3 Area Exit: B", "4 Area Enter: B", "5 Area Exit: B" }, said);
     }
 }
