@@ -49,6 +49,7 @@ public class Cover : MonoBehaviour {
 						Main.Sington ().sceneName = "Tutorial";
 						PlayerPrefs.SetInt ("IsFrist", 0);
 						ChangeScene.StartChange ("Loading", 2f);
+						return;
 				}
 
 		ChangeScene.StartChange ("LevelSelect", 2f);

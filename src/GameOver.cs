@@ -182,7 +182,8 @@ public class GameOver : MonoBehaviour {
         sequence.Append(medal.transform.DOScale(Vector3.one, 0.2f).SetEase(Ease.OutExpo));
         sequence.Append(medal.transform.DOShakePosition(0.5f, Vector3.one * 10));
         medal.transform.DOScale(Vector3.one * 1.1f, 0.5f).SetEase(Ease.InOutSine).SetLoops(-1, LoopType.Yoyo).SetDelay(1.6f);
-        // Stopping the counter copy here leaves the final values on screen.
+        // The counters are copied once more with their final values, then the copy stops.
+        Update();
         isStart = false;
 
         UITween.ShowTween("GameOverButton");

@@ -123,15 +123,17 @@ public class InGameUI : MonoBehaviour
                     Main.Sington().levelName = level.name;
                     Main.Sington().sceneName = level.scene;
                     Main.Sington().level = level;
+                    ChangeScene.StartChange("Loading", 2);
+                    return;
                 }
                 else
                 {
                     ChangeScene.StartChange("LevelSelect", 2);
+                    return;
                 }
             }
         }
-        // Reached on every path after the branch above, so a scene change can be started twice
-        // when the next level is locked.
+        // Reached when there is no next level to go to.
         ChangeScene.StartChange("LevelSelect", 2);
     }
 

@@ -24,9 +24,10 @@ public class LevelFinishTests
         Assert.Equal(2, ZallalinSDK.Instance().interstitialRequests);   // at the level's start and at the results
         Assert.True(Play.Record<GDELevelDataData>("level2").isUnlock);
 
+        // Level 2 is open: Next level loads it through Loading.
         Play.Click("Canvas/GameOver/GameOverButton/NextLevel");
         Engine.Run(2.5f);
-        Assert.Equal("LevelSelect", Application.loadedLevelName);
+        Assert.Equal("scene2", Application.loadedLevelName);
         Assert.Equal(2, Main.Sington().nowLevel);
 
         // The tutorial (the first Play starts it with car5): Next level takes car1 and goes to the level select.
