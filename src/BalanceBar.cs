@@ -21,13 +21,15 @@ public class BalanceBar : MonoBehaviour {
 
 	float keepTime=0.5f;
 	/// <summary>
-	/// tHard sets the bar range to plus and minus tHard. value itself is not reset here.
+	/// tHard sets the bar range to plus and minus tHard. The reading starts again from zero.
 	/// </summary>
 	public void StartTilt(float tHard)
 	{
 		hard =tHard;
 		isStart = true;
 		bar.value = 0;
+		value = 0;
+		nowPercent = 0;
 		speed = 0;
 		bar.maxValue = hard;
 		isover = false;

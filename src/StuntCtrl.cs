@@ -90,7 +90,7 @@ public class StuntCtrl : MonoBehaviour
 		{
 			// Marks the streak for reset once the running stunt's StuntOver fires.
 			clearData = true;
-			if(!isRelaseGround && completeTime<needcompleteTime)
+			if(isRelaseGround && completeTime<needcompleteTime)
 			{
 				return true;
 			}

@@ -36,6 +36,8 @@ public class Tilt : MonoBehaviour {
 	/// </summary>
 	public void StopTilt()
 	{
+		Tilting = false;
+		transform.DOKill ();
 		InGame.single.GetCarInput().transform.parent = null;
 		transform.parent = InGame.single.GetCarInput().transform;
 		InGame.single.GetCarInput().SetNoKinematic();
