@@ -42,8 +42,7 @@ public class Box : ToBreakItem
         {
             breakTime -= Time.deltaTime;
 
-            // Break destroys the object at the end of the frame, so this check can fire again in
-            // the same frame.
+            // Break destroys the object at the end of the frame and ignores any later call.
             if (breakTime < 0)
             {
                 Break();
@@ -56,6 +55,12 @@ public class Box : ToBreakItem
     /// </summary>  
     public override void Break()
     {
+        // Destroy waits for the end of the frame, so a second call in this frame is ignored.
+        if (isHit)
+        {
+            return;
+        }
+        isHit = true;
         ReduceCarSpeed();
 
         InGame.single.DestroyItem(score, nosValue, point, breakInfo);

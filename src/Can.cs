@@ -19,8 +19,14 @@ public class Can : ToBreakItem
     }
     void OnCollisionEnter(Collision collision)
     {
+        // Destroy waits for the end of the frame, so only the first contact counts.
+        if (isHit)
+        {
+            return;
+        }
         if (InGame.single.IsChildOfCar(collision.collider.transform))
         {
+            isHit = true;
             ReduceCarSpeed();
             InGame.single.DestroyItem(score, nosValue, point,breakInfo,0);
             // Integer Random.Range excludes the upper bound, so any entry can be picked;

@@ -37,6 +37,8 @@ public class TouchPlanel : MonoBehaviour
                     toucher.touchId = Input.touches[i].fingerId;
                     toucher.startPosition = Input.touches[i].position;
                     toucher.nowtime = Time.time;
+                    // An entry left by a cancelled touch of this finger is dropped first.
+                    touchers.RemoveAll(t => t.touchId == toucher.touchId);
                     touchers.Add(toucher);
                 }
 
