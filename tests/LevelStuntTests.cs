@@ -9,6 +9,14 @@ public class LevelStuntTests
     {
         InGame game = Drive.Level(1);
         Assert.Equal(2, Object.FindObjectsOfType<Star>().Length);
+        // A bumper as a second collider meets each thing in the same step as the body; each still breaks once.
+        BoxCollider bumper = Drive.Car.transform.FindChild("Body").gameObject.AddComponent<BoxCollider>();
+        bumper.center = new Vector3(0, 0.3f, 1.5f);
+        bumper.size = new Vector3(1.8f, 0.4f, 1);
+        // A touch the system cancels: the same finger's later swipe still counts.
+        Engine.Touch(0, Vector2.zero, TouchPhase.Began);
+        Engine.Frame();
+        Engine.Touch(0, Vector2.zero, TouchPhase.Canceled);
         Drive.Press("OnThrottle");
         Drive.Until(() => Drive.At.z > 116);
         Assert.Equal(2, game.stars);
@@ -48,6 +56,14 @@ public class LevelStuntTests
         Drive.Until(() => Drive.At.z < 20, 4);
         Assert.Equal(0, game.stuntPoint);
         Assert.Equal(0, Drive.At.x, 1);
+
+        // A spin cut short by the landing still pays.
+        Drive.Until(() => Drive.At.y < -7 && !Drive.Car.IsGround(), 20);
+        Host.Execute("keyup 1");
+        Host.Execute("key 3");
+        Drive.Until(() => Drive.Car.IsGround());
+        Engine.Frame();
+        Assert.Equal(1, game.stuntPoint);
     }
 
     [Fact]
@@ -73,6 +89,14 @@ public class LevelStuntTests
         Drive.Until(() => !game.GetIsTilting());
         Assert.True(game.ui.balanceBar.isover);
         Assert.InRange(game.score - score, 1, ride - 200);
+
+        // The next ride's bar starts level again.
+        Drive.Release("OnUp");
+        Engine.Run(1);
+        Play.Click("Canvas/GameRun/BackSavePoint");
+        Drive.Until(() => game.GetIsTilting());
+        Engine.Run(0.6f);
+        Assert.False(game.ui.balanceBar.isover);
     }
 
     [Fact]
