@@ -50,12 +50,12 @@ public class CameraTrigger : MonoBehaviour {
 	void OnDrawGizmos()
 	{
 		Gizmos.color = Color.yellow;
-		Gizmos.DrawSphere (cameraPoint.position, 0.3f);
+		if (cameraPoint != null) Gizmos.DrawSphere (cameraPoint.position, 0.3f);
 	}
 	void OnDrawGizmosSelected()
 	{
 		Gizmos.color = Color.yellow;
-		Gizmos.DrawSphere (cameraPoint.position, 0.3f);
+		if (cameraPoint != null) Gizmos.DrawSphere (cameraPoint.position, 0.3f);
 		Gizmos.color = new Color (1,1,0,0.5f);
 		// The box is drawn at the transform position plus its center, without rotation or scale.
 		Gizmos.DrawCube (this.transform.position + GetComponent<BoxCollider>().center,GetComponent<BoxCollider>().size);

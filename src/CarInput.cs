@@ -628,7 +628,7 @@ public class CarInput : MonoBehaviour
 		}
 
 		LANVOZASound.Single().Play2DSound("Nos",1,1,0,0);
-		nosEffect.Play ();
+		if (nosEffect != null) nosEffect.Play ();
 		car.boost = true;
 		car.throttle =-1;
 	}
@@ -637,7 +637,7 @@ public class CarInput : MonoBehaviour
 	{
 		AudioController.Stop ("Nos", 0.5f);
 		car.boost = false;
-		nosEffect.Stop ();
+		if (nosEffect != null) nosEffect.Stop ();
 		car.throttle = 0;
 	}
 
@@ -669,6 +669,7 @@ public class CarInput : MonoBehaviour
 			Destroy (car.Wheels[i].Collider.gameObject);		
 		}
 		
+		Destroy (followTransfrom.gameObject);
 		Destroy (this);
 		Destroy (car);
 		Destroy (rigidbody);

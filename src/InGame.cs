@@ -569,8 +569,8 @@ public class InGame : MonoBehaviour {
         ui.SetTimeText(time);
         ui.SetNosValue(car.GetNowNosValue());
         float speed = car.rigidbody.velocity.magnitude;
-        // Shown speed is capped at the normal limit and, while boosting, also at the boost limit.
-        if (speed > car.GetVehicleController().MaxHorizontalVelocity)
+        // Shown speed is capped at the normal limit, or while boosting at the boost limit.
+        if (!car.GetVehicleController().boost && speed > car.GetVehicleController().MaxHorizontalVelocity)
         {
             speed = car.GetVehicleController().MaxHorizontalVelocity;
         }

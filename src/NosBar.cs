@@ -40,8 +40,9 @@ public class NosBar : MonoBehaviour
 
     private void StopChangeColor()
     {
-        // Completing on kill leaves the colour at the tween's end value rather than at oldColor.
+        // An endless loop has no end to complete to, so the colour is set back to oldColor.
         valueBar.DOKill(true);
+        valueBar.color = oldColor;
         isColorChange = false;
     }
 

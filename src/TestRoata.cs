@@ -2,8 +2,8 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Debug spinner: two endless 5 s tweens plus a per-frame angular velocity along the local right
-/// axis.
+/// Debug spinner: two endless 5 s tweens plus an angular velocity of 10 along the local right axis,
+/// set each frame.
 /// </summary>
 public class TestRoata : MonoBehaviour {
 	void Start()
@@ -14,7 +14,7 @@ public class TestRoata : MonoBehaviour {
 	void Update()
 	{
 
-		GetComponent<Rigidbody>().angularVelocity = transform.right * 10*Time.deltaTime;
+		GetComponent<Rigidbody>().angularVelocity = transform.right * 10;
 
 	}
 
