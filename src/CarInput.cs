@@ -371,12 +371,12 @@ public class CarInput : MonoBehaviour
 		if (Tilting) {
 			if (isTiltLeft) {	
 				//进度增加
-				TansfromEx.LerpPosition(tiltL, TansfromEx.GetPositionByChangeY(tiltL,tiltYPosition),3*Time.deltaTime);
+				tiltL.LerpPosition(tiltL.GetPositionByChangeY(tiltYPosition),3*Time.deltaTime);
 				tiltL.Translate(0,0,tiltSpeed*Time.deltaTime);
 				nowTiltDistance +=  tiltSpeed*Time.deltaTime;
 			} else {
 				//进度增加
-				TansfromEx.LerpPosition(tiltR, TansfromEx.GetPositionByChangeY(tiltR,tiltYPosition),3*Time.deltaTime);
+				tiltR.LerpPosition(tiltR.GetPositionByChangeY(tiltYPosition),3*Time.deltaTime);
 				tiltR.Translate(0,0,tiltSpeed*Time.deltaTime);
 				nowTiltDistance +=  tiltSpeed*Time.deltaTime;
 			}
@@ -417,7 +417,7 @@ public class CarInput : MonoBehaviour
 		if (stuntCtrl.isStunting == false) {
 			followTransfrom.position = this.transform.position;
 			followTransfrom.rotation = this.transform.rotation;
-			TansfromEx.SetRZ(followTransfrom,0);
+			followTransfrom.SetRZ(0);
 			
 			Vector3 v = followTransfrom.InverseTransformVector(rigidbody.velocity);
 			

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using ZenmerexGames.Rateme;
 using DG.Tweening;
+using GameDataEditor;
 
 public class GameOver : MonoBehaviour {
 
@@ -120,7 +121,7 @@ public class GameOver : MonoBehaviour {
             GameDataEditor.GDELevelDataData nowdata;
             // Looks up the entry of the next level by name ("level" + nowLevel + 1). For the last
             // level there is none and nothing is unlocked.
-            GameDataEditor.DictionaryExtensions.TryGetCustom(Main.Sington().GetGameDate(), "level" + (Main.Sington().nowLevel + 1), out nowdata);
+            Main.Sington().GetGameDate().TryGetCustom("level" + (Main.Sington().nowLevel + 1), out nowdata);
             if (nowdata != null)
             {
                 // Medal totals are reloaded before the check so that any medal won on this run is

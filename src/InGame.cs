@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
+using GameDataEditor;
 
 public class InGame : MonoBehaviour {
 
@@ -138,7 +139,7 @@ public class InGame : MonoBehaviour {
         GameDataEditor.GDELevelDataData nowdata;
 
 
-        GameDataEditor.DictionaryExtensions.TryGetCustom(Main.Sington().GetGameDate(), "level" + Main.Sington().nowLevel, out nowdata);
+        Main.Sington().GetGameDate().TryGetCustom("level" + Main.Sington().nowLevel, out nowdata);
 
         // Assumes the level entry exists, because nowdata is read without a null check.
         needTime = nowdata.needTime;
