@@ -289,7 +289,7 @@ public class AreaTrigger : MonoBehaviour
             // A flat polygon gets 1 unit of height so the trigger still has volume.
             maxy = miny + 1f;
         }
-        float invVCount = 1.0f / ((float)vertexCount);
+        float invVCount = 1.0f / vertexCount;
 
         for (int i = 0; i < vertexCount; i++)
         {
@@ -301,8 +301,8 @@ public class AreaTrigger : MonoBehaviour
             vertices[i + vertexCount].y = miny;
 
             // create planar uv
-            uv[i] = new Vector2((float)i * invVCount, 0f);
-            uv[i + vertexCount] = new Vector2((float)i * invVCount, 1f);
+            uv[i] = new Vector2(i * invVCount, 0f);
+            uv[i + vertexCount] = new Vector2(i * invVCount, 1f);
         }
 
         if (vertexCount > 2)

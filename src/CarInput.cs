@@ -236,7 +236,7 @@ public class CarInput : MonoBehaviour
 	public void SetTiltShakeValue(float value)
 	{
 		// Input 0 keeps the default sway of 5 degrees; input 1 doubles it to 10.
-		tiltShakeValue = (float)5+5*(value);
+		tiltShakeValue = 5+5*value;
 	}
 	//完成车子绕半圈恢复
 	public void StopTilt()

@@ -433,7 +433,7 @@ public class InGame : MonoBehaviour {
         {
            // A drift that touched a wall scores nothing. Points equal seconds times 1000, so 1.5s
            // gives 1500.
-           ChangeScore((int)(GetDriftScore()));
+           ChangeScore(GetDriftScore());
         }
         driftTime = 0;
     }
@@ -476,7 +476,7 @@ public class InGame : MonoBehaviour {
     public void StopTilt()
     {
         // Points equal tilt seconds times 1000, rounded down.
-        ChangeScore((int)(GetTiltScore()));
+        ChangeScore(GetTiltScore());
         ui.balanceBar.StopTilt();
         tiltTime = 0;
     }
