@@ -61,9 +61,8 @@ public class CarPartItemsCtrl : MonoBehaviour
 				float rowCount = 0;
 		
 				for (int i =0; i < allKeys.Count; i++) {
-						var dataKey = allKeys [i];
 						GDECarPartsData data;
-						Main.Sington().GetGameDate().TryGetCustom (dataKey, out data);
+						Main.Sington().GetGameDate().TryGetCustom (allKeys [i], out data);
 			if (data.Typekey == key) {
 								GameObject g = (GameObject)Instantiate (itemCopy);
 								g.transform.parent = page;
@@ -131,8 +130,7 @@ public class CarPartItemsCtrl : MonoBehaviour
 	{
 				nowEquipedItem = item;
 				for (int i=0; i < itemList.Count; i++) {
-						CarPartItem _item = itemList [i];
-						_item.SetIsEquiped (false);
+						itemList [i].SetIsEquiped (false);
 				}
 				item.SetIsEquiped (true);
 				
@@ -143,9 +141,8 @@ public class CarPartItemsCtrl : MonoBehaviour
 				nowChooseItem = item;
 				for (int i=0; i < itemList.Count; i++) {
 						
-						CarPartItem _item = itemList [i];
 						
-			_item.SetChoose (false);
+			itemList [i].SetChoose (false);
 								
 						
 				}

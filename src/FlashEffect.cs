@@ -28,8 +28,7 @@ public class FlashEffect : MonoBehaviour {
 	private void SetRender(bool isShow)
 	{
 		for (int i=0; i<renders.Length; i++) {
-			Renderer r = renders[i];
-			r.enabled = isShow;
+			renders[i].enabled = isShow;
 		}
 
 	}

@@ -80,7 +80,7 @@ public class GameOver : MonoBehaviour {
             nowMedal++;
             // Tick delays of 2, 3 and 4 seconds match the moment each counter finishes, so a tick
             // pops in as its number settles.
-            yess[0].DOScale(Vector3.one, 0.3f).SetEase(Ease.OutBack).SetDelay(2).OnComplete(Yes);;
+            yess[0].DOScale(Vector3.one, 0.3f).SetEase(Ease.OutBack).SetDelay(2).OnComplete(Yes);
         }
         else
         {
@@ -90,7 +90,7 @@ public class GameOver : MonoBehaviour {
         {
             islist[1] = true;
             nowMedal++;
-            yess[1].DOScale(Vector3.one, 0.3f).SetEase(Ease.OutBack).SetDelay(3).OnComplete(Yes); ;
+            yess[1].DOScale(Vector3.one, 0.3f).SetEase(Ease.OutBack).SetDelay(3).OnComplete(Yes);
         }
         else
         {
@@ -100,7 +100,7 @@ public class GameOver : MonoBehaviour {
         {
             islist[2] = true; 
             nowMedal++;
-            yess[2].DOScale(Vector3.one, 0.3f).SetEase(Ease.OutBack).SetDelay(4).OnComplete(Yes); ;
+            yess[2].DOScale(Vector3.one, 0.3f).SetEase(Ease.OutBack).SetDelay(4).OnComplete(Yes);
         }
         else
         {
@@ -163,10 +163,9 @@ public class GameOver : MonoBehaviour {
         // CanvasGroup. Rows fade in one second apart.
         for (int i = 0; i < targetTextList.Length; i++)
         {
-            Text nowText = targetTextList[i];
             list[i].GetComponent<CanvasGroup>().alpha = 0;
             list[i].GetComponent<CanvasGroup>().DOFade(1, 2).SetDelay(1+i*1).SetEase(Ease.OutExpo);
-            nowText.GetComponent<Outline>().DOColor(new Color(0.4f, 0.48f, 0f), 0.5f).SetEase(Ease.InOutSine).SetLoops(-1, LoopType.Yoyo);
+            targetTextList[i].GetComponent<Outline>().DOColor(new Color(0.4f, 0.48f, 0f), 0.5f).SetEase(Ease.InOutSine).SetLoops(-1, LoopType.Yoyo);
         }
 
 

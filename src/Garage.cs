@@ -370,8 +370,7 @@ public class Garage : ZallalinComponent
             for (int i = 0; i < list.Count; i++)
             {
 
-                string str = list[i];
-                GDECarPartsData d; ; Main.Sington().GetGameDate().TryGetCustom(str, out d);
+                GDECarPartsData d; Main.Sington().GetGameDate().TryGetCustom(list[i], out d);
                 if (d.Typekey == nowBuyItem.data.Typekey)
                 {
                     d.isunlock = true;

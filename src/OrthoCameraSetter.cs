@@ -29,8 +29,6 @@ public class OrthoCameraSetter : MonoBehaviour
         // Stored statically so other scripts can read the target size through screenSize.
         screenSize_ = new Vector2(targetWidth, targetHeight);
 
-        Vector2 screenSize = OrthoCameraSetter.screenSize;
-
         // orthographic and far set
         camera = base.camera;
         camera.orthographic = true;
