@@ -15,5 +15,5 @@ public class CameraPositionDate : MonoBehaviour
 	public float heightDamping = 2.0f;
 	public float rotationDamping = 3.0f;
 
-	public Vector3 positionOffset = new Vector3(0f, 0f, 0f);
+	public Vector3 positionOffset = Vector3.zero;
 }

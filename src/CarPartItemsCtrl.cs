@@ -89,7 +89,7 @@ public class CarPartItemsCtrl : MonoBehaviour
 		}
 	    void PositionFix ()
 		{
-				page.anchoredPosition = new Vector2 (0, 0);
+				page.anchoredPosition = Vector2.zero;
 		}
 	
 	//滚动区域里解锁item

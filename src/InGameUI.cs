@@ -235,8 +235,8 @@ public class InGameUI : MonoBehaviour
     public void FadeToBlack(float delay=0)
     {
         blackForeground.enabled = true;
-        blackForeground.color = new Color(0, 0, 0, 0);
-        blackForeground.DOColor(new Color(0, 0, 0, 1), 0.5f).SetEase(Ease.Linear).SetDelay(delay);
+        blackForeground.color = Color.clear;
+        blackForeground.DOColor(Color.black, 0.5f).SetEase(Ease.Linear).SetDelay(delay);
     }
 
     /// <summary>  
@@ -245,8 +245,8 @@ public class InGameUI : MonoBehaviour
     public void FadeFromBlack()
     {
         blackForeground.enabled = true;
-        blackForeground.color = new Color(0, 0, 0, 1);
-        blackForeground.DOColor(new Color(0, 0, 0, 0), 0.5f).OnComplete(FadeFromBlackOver);
+        blackForeground.color = Color.black;
+        blackForeground.DOColor(Color.clear, 0.5f).OnComplete(FadeFromBlackOver);
     }
 
     private void FadeFromBlackOver()

@@ -59,15 +59,15 @@ public class InfoWindowsCtrl : MonoBehaviour {
         sington.noFunction = nofunction;
         if (isTip)
         {
-            sington.ok.transform.localScale = new Vector3(1, 1, 1);
-            sington.yes.transform.localScale = new Vector3(0, 0, 0);
-            sington.no.transform.localScale = new Vector3(0, 0, 0);
+            sington.ok.transform.localScale = Vector3.one;
+            sington.yes.transform.localScale = Vector3.zero;
+            sington.no.transform.localScale = Vector3.zero;
         }
         else
         {
-            sington.ok.transform.localScale = new Vector3(0, 0, 0);
-            sington.yes.transform.localScale = new Vector3(1, 1, 1);
-            sington.no.transform.localScale = new Vector3(1, 1, 1);
+            sington.ok.transform.localScale = Vector3.zero;
+            sington.yes.transform.localScale = Vector3.one;
+            sington.no.transform.localScale = Vector3.one;
         }
 
         if (showTip)

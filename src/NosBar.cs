@@ -35,7 +35,7 @@ public class NosBar : MonoBehaviour
         valueBar.color = oldColor;
         // Loops without end (-1) between the original colour and white until StopChangeColor kills
         // it.
-        valueBar.DOColor(new Color(1, 1, 1), 0.3f).SetEase(Ease.InOutSine).SetLoops(-1, LoopType.Yoyo);
+        valueBar.DOColor(Color.white, 0.3f).SetEase(Ease.InOutSine).SetLoops(-1, LoopType.Yoyo);
     }
 
     private void StopChangeColor()

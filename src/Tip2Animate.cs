@@ -23,7 +23,7 @@ public class Tip2Animate : MonoBehaviour {
 		posTweener.Append (finger.rectTransform.DOAnchorPos (new Vector2 (0, 184), 1f)
 		                   .SetEase (Ease.OutQuad) );
 		                
-		posTweener.Append (finger.rectTransform.DOAnchorPos (new Vector2 (0, 0), 0.01f)
+		posTweener.Append (finger.rectTransform.DOAnchorPos (Vector2.zero, 0.01f)
 		                   .SetEase (Ease.Linear));
 		                                             
 		posTweener.Append (arrow.DORotate (new Vector3 (0, 0, -90), 0.001f, RotateMode.LocalAxisAdd));
@@ -32,7 +32,7 @@ public class Tip2Animate : MonoBehaviour {
 		posTweener.Append (finger.rectTransform.DOAnchorPos (new Vector2 (184, 0), 1f)
 		                   .SetEase (Ease.OutQuad) );
 		                  
-		posTweener.Append (finger.rectTransform.DOAnchorPos (new Vector2 (0, 0), 0.01f)
+		posTweener.Append (finger.rectTransform.DOAnchorPos (Vector2.zero, 0.01f)
 		                   .SetEase (Ease.Linear) );
 		                   
 		posTweener.Append (arrow.DORotate (new Vector3 (0, 0, -90), 0.001f, RotateMode.LocalAxisAdd));
@@ -43,7 +43,7 @@ public class Tip2Animate : MonoBehaviour {
 		posTweener.Append (finger.rectTransform.DOAnchorPos (new Vector2 (0, -184), 1f)
 		                   .SetEase (Ease.OutQuad) );
 		                  
-		posTweener.Append (finger.rectTransform.DOAnchorPos (new Vector2 (0, 0), 0.01f)
+		posTweener.Append (finger.rectTransform.DOAnchorPos (Vector2.zero, 0.01f)
 		                   .SetEase (Ease.Linear) );
 		                   
 		posTweener.Append (arrow.DORotate (new Vector3 (0, 0, -90), 0.001f, RotateMode.LocalAxisAdd));
@@ -55,7 +55,7 @@ public class Tip2Animate : MonoBehaviour {
 		posTweener.Append (finger.rectTransform.DOAnchorPos (new Vector2 (-188, 0), 1f)
 		                   .SetEase (Ease.OutQuad) );
 		                  
-		posTweener.Append (finger.rectTransform.DOAnchorPos (new Vector2 (0, 0), 0.01f)
+		posTweener.Append (finger.rectTransform.DOAnchorPos (Vector2.zero, 0.01f)
 		                   .SetEase (Ease.Linear));
 		                   
 		posTweener.Append (arrow.DORotate (new Vector3 (0, 0, -90), 0.001f, RotateMode.LocalAxisAdd));
