@@ -143,11 +143,11 @@ public static class Levels
         over.other = Build.Picture(panel, "Other");
         over.medal = Build.Picture(panel, "Medal");
         string[] rows = { "Time", "Stars", "Points" };
-        over.list = new GameObject[3];
-        over.selfTextList = new Text[3];
-        over.targetTextList = new Text[3];
-        over.yess = new Transform[3];
-        for (int i = 0; i < 3; i++)
+        over.list = new GameObject[rows.Length];
+        over.selfTextList = new Text[rows.Length];
+        over.targetTextList = new Text[rows.Length];
+        over.yess = new Transform[rows.Length];
+        for (int i = 0; i < rows.Length; i++)
         {
             over.list[i] = Build.Node(rows[i], panel);
             over.list[i].AddComponent<CanvasGroup>();
@@ -259,7 +259,7 @@ public static class Levels
         Road(root, "LowRoad", ledge, end, -10);
         Build.Obj("StartPoint", root, new Vector3(0, 0.4f, 5));
         float[] saves = { 10, ledge + 70 };
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < saves.Length; i++)
         {
             GameObject save = Trigger("SavePoint", root, new Vector3(0, i == 0 ? 0.4f : -9.6f, saves[i]), new Vector3(16, 4, 1));
             save.AddComponent<SavePoint>().savePoint = save.transform;
@@ -347,7 +347,7 @@ public static class Levels
     static void Scenery(Transform root)
     {
         Helicopter helicopter = Build.Obj("Helicopter", root, new Vector3(20, 30, 60)).AddComponent<Helicopter>();
-        helicopter.screw = Build.Obj("Screw", helicopter.transform, new Vector3(0, 1, 0)).transform;
+        helicopter.screw = Build.Obj("Screw", helicopter.transform, Vector3.up).transform;
         Build.Add<Shadow>(Build.Obj("HelicopterShadow", root, Vector3.zero), s => { s.target = helicopter.transform; s.offset = new Vector3(0, -30, 0); });
         Build.Add<Sun>(Build.Obj("Sun", root, new Vector3(0, 80, 0)), s => { s.target = helicopter.transform; s.position = new Vector3(50, 0, 50); });
         GameObject arrow = Build.Obj("RollArrow", root, new Vector3(-6, 2, 150));

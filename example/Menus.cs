@@ -177,11 +177,11 @@ public static class Menus
         panel.fPage = Build.Node("FPage", t).GetComponent<RectTransform>();
         panel.sideBar = Build.Node("SideBar", t);
         string[] keys = { "engine", "tyre", "paint", "nos" };
-        panel.tags = new Image[4];
-        panel.panels = new GameObject[4];
-        CarPartItemsCtrl[] lists = new CarPartItemsCtrl[4];
+        panel.tags = new Image[keys.Length];
+        panel.panels = new GameObject[keys.Length];
+        CarPartItemsCtrl[] lists = new CarPartItemsCtrl[keys.Length];
         GameObject item = PartItem();
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < keys.Length; i++)
         {
             int page = i;
             Button tab = Build.Button(panel.bPage, "SetPage" + i, () => panel.SetPage(page));
@@ -237,9 +237,9 @@ public static class Menus
     {
         ModeShow mode = Build.Obj("ModeShow", null, Vector3.zero).AddComponent<ModeShow>();
         Transform canvas = Canvas();
-        mode.mode = new GameObject[4];
         string[] names = { "STUNTS MODE", "STUNTS Time Trial", "DESTROYING MODE", "DESTROYING Time Trial" };
-        for (int i = 0; i < 4; i++)
+        mode.mode = new GameObject[names.Length];
+        for (int i = 0; i < names.Length; i++)
         {
             mode.mode[i] = Build.Node("Mode" + i, canvas);
             Build.Label(mode.mode[i].transform, "Name", names[i]);

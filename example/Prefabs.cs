@@ -22,8 +22,7 @@ public static class Prefabs
         });
         foreach (string key in Cars)
         {
-            string carName = key;
-            Engine.Prefab("Car/" + key, () => Car(carName));
+            Engine.Prefab("Car/" + key, () => Car(key));
         }
     }
 
@@ -63,7 +62,7 @@ public static class Prefabs
         body.AddComponent<MeshRenderer>().sharedMaterial = input.bodyMaterial;
         string[] wheels = { "WheelFL", "WheelFR", "WheelRL", "WheelRR" };
         Vector3[] at = { new Vector3(-0.9f, 0, 1.4f), new Vector3(0.9f, 0, 1.4f), new Vector3(-0.9f, 0, -1.4f), new Vector3(0.9f, 0, -1.4f) };
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < wheels.Length; i++)
         {
             GameObject wheel = Build.Obj(wheels[i], root.transform, at[i]);
             // The wheels meet the road only through the drive's casts, as wheel colliders do: they send no collisions.

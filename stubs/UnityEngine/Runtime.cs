@@ -242,7 +242,7 @@ namespace UnityEngine
         public static implicit operator int(LayerMask mask) { return mask.value; }
         public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
 
-        public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? Engine.Layers[layer] : string.Empty; }
+        public static string LayerToName(int layer) { return layer >= 0 && layer < Engine.Layers.Length ? Engine.Layers[layer] : string.Empty; }
         public static int NameToLayer(string name) { return Array.IndexOf(Engine.Layers, name); }
 
         public static int GetMask(params string[] names)

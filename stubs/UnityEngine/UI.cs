@@ -37,7 +37,7 @@ namespace UnityEngine.UI
 {
     public abstract class Graphic : UIBehaviour
     {
-        [SerializeField] Color m_Color = new Color(1f, 1f, 1f, 1f);
+        [SerializeField] Color m_Color = Color.white;
 
         public virtual Color color { get { return m_Color; } set { m_Color = value; SetVerticesDirty(); } }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
@@ -84,7 +84,7 @@ namespace UnityEngine.UI
             {
                 return new ColorBlock
                 {
-                    normalColor = new Color(1f, 1f, 1f, 1f),
+                    normalColor = Color.white,
                     highlightedColor = new Color(0.96f, 0.96f, 0.96f, 1f),
                     pressedColor = new Color(0.78f, 0.78f, 0.78f, 1f),
                     disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f),
