@@ -38,7 +38,7 @@ static class Stage
     }
 }
 
-// Job 18: the area trigger's prism, its point test, its coords and its messages.
+// The area trigger's prism, its point test, its coords and its messages.
 public class AreaTriggerTests
 {
     static AreaTrigger Area(Vector3 at, params Vector3[] coords)

@@ -1,6 +1,6 @@
 using Xunit;
 
-// Job 2: texts in the chosen language from the TextInfo records.
+// Texts in the chosen language from the TextInfo records.
 public class LanguageTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 9: a level set up from its data and the car's; job 10: driving by buttons, keys and tilt; job 14: pause.
+// A level set up from its data and the car's; driving by buttons, keys and tilt; pause.
 public class LevelDriveTests
 {
     [Fact]

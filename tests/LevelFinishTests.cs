@@ -2,7 +2,7 @@ using GameDataEditor;
 using UnityEngine;
 using Xunit;
 
-// Job 15: the finish, Time's up and the results; jobs 13 and 21: the camera in the level, its zone, the helicopter.
+// The finish, Time's up and the results; the camera in the level, its zone, the helicopter.
 public class LevelFinishTests
 {
     [Fact]

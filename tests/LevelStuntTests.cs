@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 11: air stunts and bad landings; job 12: the two-wheel ride; job 13: road things, resets and tips.
+// Air stunts and bad landings; the two-wheel ride; road things, resets and tips.
 public class LevelStuntTests
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 2: the language choice; job 3: the cover's switches, Setting and Play; job 17: Escape.
+// The language choice; the cover's switches, Setting and Play; Escape.
 public class MenuCoverTests
 {
     [Fact]

@@ -3,7 +3,7 @@ using GameDataEditor;
 using UnityEngine;
 using Xunit;
 
-// Jobs 5, 6, 7: the garage's cars, their stats and parts, buying parts and cars.
+// The garage's cars, their stats and parts, buying parts and cars.
 public class MenuGarageTests
 {
     const string G = "Garage/Canvas/";

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 4: the level-select entries and Join; job 16: the shop's offers and the remove-ads button.
+// The level-select entries and Join; the shop's offers and the remove-ads button.
 public class MenuLevelSelectTests
 {
     [Fact]

@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Job 8: the mode screen of the level's type, Back to the garage, Start through Loading to the level;
-// job 16: the level's start asks for an interstitial.
+// The mode screen of the level's type, Back to the garage, Start through Loading to the level;
+// the level's start asks for an interstitial.
 public class MenuModeTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 19: a road piece finds its nearest neighbour and snaps it end to end.
+// A road piece finds its nearest neighbour and snaps it end to end.
 public class RoadTests
 {
     /// <summary>A road piece as a scene holds it: a root with the RoadPointDate, a child holding its two ends.</summary>

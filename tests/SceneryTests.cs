@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 21: moving scenery, camera presets, shake and fades, all on the loop with no level.
+// Moving scenery, camera presets, shake and fades, all on the loop with no level.
 public class SceneryTests
 {
     [Fact]

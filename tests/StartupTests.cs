@@ -3,7 +3,7 @@ using GameDataEditor;
 using UnityEngine;
 using Xunit;
 
-// Job 1: start-up loads the data, the saved coins and control type; medal totals count from the levels.
+// Start-up loads the data, the saved coins and control type; medal totals count from the levels.
 public class StartupTests
 {
     [Fact]

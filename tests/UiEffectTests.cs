@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 20: the outline and gradient vertex effects, the attribute bars, and the small UI behaviours.
+// The outline and gradient vertex effects, the attribute bars, and the small UI behaviours.
 public class UiEffectTests
 {
     /// <summary>A quad's four vertices as the UI system hands them over: bottom-left, top-left, top-right, bottom-right.</summary>
