@@ -50,7 +50,7 @@ public class CarInput : MonoBehaviour
 	
 	private  ParticleSystem nosEffect;          //氮气喷射效果
 	//-----------------
-	private float fixRoationTime;
+	private float fixRotationTime;
 	public  float balanceHard;
 
 	public Slider sensitivityBar;
@@ -181,7 +181,7 @@ public class CarInput : MonoBehaviour
 	}
 
 	//重置纠正方向的计时
-	private void ResetKeepSlefKeeptime()
+	private void ResetKeepSelfKeeptime()
 	{
 		nowSelfCtrlKeepTime = selfCtrlKeepTime;
 	}
@@ -348,7 +348,7 @@ public class CarInput : MonoBehaviour
 			}
 			//计算打方向时间
 			if (Mathf.Abs(car.steering) > repairDirectionDeadZone) {
-				ResetKeepSlefKeeptime();
+				ResetKeepSelfKeeptime();
 			}
 			
 			//纠正方向
@@ -402,9 +402,9 @@ public class CarInput : MonoBehaviour
 	//车的数值更改
 	void CarDeal()
 	{
-		if(fixRoationTime >0)
+		if(fixRotationTime >0)
 		{
-			fixRoationTime -= Time.deltaTime;
+			fixRotationTime -= Time.deltaTime;
 			if(!rigidbody.isKinematic )
 			{
 				// For half a second after a wall hit, pitch, roll and vertical speed are cancelled
@@ -698,7 +698,7 @@ public class CarInput : MonoBehaviour
 				v = transform.TransformVector(v);
 				rigidbody.velocity = v;
 				LANVOZASound.Single ().PlaySound ("carbodyHit", transform.position, transform, 1f, 1f, 0, 0);
-				fixRoationTime = 0.5f;
+				fixRotationTime = 0.5f;
 				InGame.single.DriftingHitWall();
 				StopDrifting();
 			}

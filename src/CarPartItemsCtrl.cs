@@ -26,7 +26,7 @@ public class CarPartItemsCtrl : MonoBehaviour
 	{
 		for (int i=0; i < itemList.Count; i++) {
 						if (itemList [i].data.Key == data.Key) {
-								FeashEquip (itemList [i]);
+								FreashEquip (itemList [i]);
 						}
 				}
 	}
@@ -107,7 +107,7 @@ public class CarPartItemsCtrl : MonoBehaviour
 	private void Equip(CarPartItem item)
 	{
 		// Equipping also selects the item before the garage is told.
-		FeashEquip (item);
+		FreashEquip (item);
 		FreashChoose (item);
 		SendMessageUpwards("GarageEquipItem",item,SendMessageOptions.RequireReceiver);
 	}
@@ -126,7 +126,7 @@ public class CarPartItemsCtrl : MonoBehaviour
 	/// <summary>
 	/// Clears every item's equipped state, then sets only this one. Locked items ignore both calls.
 	/// </summary>
-	void FeashEquip (CarPartItem item)
+	void FreashEquip (CarPartItem item)
 	{
 				nowEquipedItem = item;
 				for (int i=0; i < itemList.Count; i++) {

@@ -102,7 +102,7 @@ public class SmoothFollow : MonoBehaviour
     public void SetCameraIndex(string cname, float speed)
     {
         changeSpeed = speed;
-        nowIndex = RetrunCamera(cname);
+        nowIndex = ReturnCamera(cname);
      
     }
 
@@ -121,7 +121,7 @@ public class SmoothFollow : MonoBehaviour
     /// <summary>
     /// Matches presets by GameObject name; an unknown name falls back to preset 0 without warning.
     /// </summary>
-    private int RetrunCamera(string cname)
+    private int ReturnCamera(string cname)
     {
         for (int i = 0; i < pointList.Length; i++)
         {

@@ -26,7 +26,7 @@ public class StuntCtrl : MonoBehaviour
 	public int score2=1;
 	public int score3=1;
 	public bool isStunting;
-	private bool isRelaseGround;
+	private bool isReleaseGround;
 	private float completeTime;
 	private float needcompleteTime;
 	private float  nosAdd;
@@ -90,7 +90,7 @@ public class StuntCtrl : MonoBehaviour
 		{
 			// Marks the streak for reset once the running stunt's StuntOver fires.
 			clearData = true;
-			if(isRelaseGround && completeTime<needcompleteTime)
+			if(isReleaseGround && completeTime<needcompleteTime)
 			{
 				return true;
 			}
@@ -126,9 +126,9 @@ public class StuntCtrl : MonoBehaviour
 		case "前滚翻":
 			transform.DORotate (new Vector3 (360f, 0f, 0f), tTime, RotateMode.LocalAxisAdd).SetEase (Ease.OutSine).OnComplete(StuntOver).SetId("Stunt");
 			isStunting = true;
-			// Flips and rolls set isRelaseGround, which makes an early landing or cut-short stunt
+			// Flips and rolls set isReleaseGround, which makes an early landing or cut-short stunt
 			// forfeit its reward; spins clear it.
-			isRelaseGround = true;
+			isReleaseGround = true;
 			completeTime = 0;
 			// With the default 0.5 s stunt time the flip counts once 0.25 s have passed.
 			needcompleteTime = tTime * 0.5f;
@@ -137,7 +137,7 @@ public class StuntCtrl : MonoBehaviour
 		case "后滚翻":
 			transform.DORotate (new Vector3 (-360f, 0f, 0f), tTime, RotateMode.LocalAxisAdd).SetEase (Ease.OutSine).OnComplete(StuntOver).SetId("Stunt");
 			InGame.single.SetNoUseRotateCamera ();
-			isRelaseGround = true;
+			isReleaseGround = true;
 			completeTime = 0;
 			needcompleteTime = tTime * 0.5f;
 			isStunting = true;
@@ -145,7 +145,7 @@ public class StuntCtrl : MonoBehaviour
 		case "连续前滚翻":
 			transform.DORotate (new Vector3 (720f, 0f, 0f), tTime, RotateMode.LocalAxisAdd).SetEase (Ease.OutSine).OnComplete(StuntOver).SetId("Stunt");
 			isStunting = true;
-			isRelaseGround = true;
+			isReleaseGround = true;
 			completeTime = 0;
 			needcompleteTime = tTime * 0.75f;
 			InGame.single.SetNoUseRotateCamera ();
@@ -153,7 +153,7 @@ public class StuntCtrl : MonoBehaviour
 		case "连续后滚翻":
 			transform.DORotate (new Vector3 (-720f, 0f, 0f), tTime, RotateMode.LocalAxisAdd).SetEase (Ease.OutSine).OnComplete(StuntOver).SetId("Stunt");
 			isStunting = true;
-			isRelaseGround = true;
+			isReleaseGround = true;
 			completeTime = 0;
 			needcompleteTime = tTime * 0.75f;
 			InGame.single.SetNoUseRotateCamera ();
@@ -163,7 +163,7 @@ public class StuntCtrl : MonoBehaviour
 			InGame.single.SetNoUseRotateCamera ();
 			completeTime = 0;
 			needcompleteTime = tTime * 0.7f;
-			isRelaseGround = true;
+			isReleaseGround = true;
 			isStunting = true;
 			break;
 		case "左桶滚":
@@ -171,7 +171,7 @@ public class StuntCtrl : MonoBehaviour
 			InGame.single.SetNoUseRotateCamera ();
 			completeTime = 0;
 			needcompleteTime = tTime * 0.7f;
-			isRelaseGround = true;
+			isReleaseGround = true;
 			isStunting = true;
 			break;
 		case "右回旋":
@@ -179,7 +179,7 @@ public class StuntCtrl : MonoBehaviour
 			InGame.single.SetNoUseRotateCamera ();
 			completeTime = 0;
 			needcompleteTime = tTime * 0.7f;
-			isRelaseGround = false;
+			isReleaseGround = false;
 			isStunting = true;
 			break;
 		case "连续左回旋":
@@ -187,7 +187,7 @@ public class StuntCtrl : MonoBehaviour
 			InGame.single.SetNoUseRotateCamera ();
 			completeTime = 0;
 			needcompleteTime = tTime * 0.85f;
-			isRelaseGround = false;
+			isReleaseGround = false;
 			isStunting = true;
 			break;
 		case "连续右回旋":
@@ -196,7 +196,7 @@ public class StuntCtrl : MonoBehaviour
 			InGame.single.SetNoUseRotateCamera ();
 			completeTime = 0;
 			needcompleteTime = tTime * 0.85f;
-			isRelaseGround = false;
+			isReleaseGround = false;
 			isStunting = true;
 			break;
 		case "左回旋":
@@ -205,7 +205,7 @@ public class StuntCtrl : MonoBehaviour
 			InGame.single.SetNoUseRotateCamera ();
 			completeTime = 0;
 			needcompleteTime = tTime * 0.7f;
-			isRelaseGround = false;
+			isReleaseGround = false;
 			isStunting = true;
 			break;
 		case "倒立右回旋":
@@ -219,7 +219,7 @@ public class StuntCtrl : MonoBehaviour
 			InGame.single.SetNoUseRotateCamera ();
 			completeTime = 0;
 			needcompleteTime = tTime*0.8f;
-			isRelaseGround = true;
+			isReleaseGround = true;
 			isStunting = true;
 			break;
 		case "倒立左回旋":
@@ -231,7 +231,7 @@ public class StuntCtrl : MonoBehaviour
 			InGame.single.SetNoUseRotateCamera ();
 			completeTime = 0;
 			needcompleteTime = tTime*0.8f;
-			isRelaseGround = true;
+			isReleaseGround = true;
 			isStunting = true;
 			break;
 		default:
@@ -276,7 +276,7 @@ public class StuntCtrl : MonoBehaviour
 		DOTween.Kill("Stunt");
 
 		isStunting = false;
-		if (isRelaseGround) {
+		if (isReleaseGround) {
 			if (completeTime >= needcompleteTime) {
 				StuntOver ();
 			}

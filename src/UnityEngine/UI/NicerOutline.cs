@@ -85,11 +85,11 @@ namespace UnityEngine.UI
 			// Shadows are being removed and re-added in multiple scripts, which can result in a very large buffer.
 			// This results in meshes which can't be batched (limit: 64k vertices) and are expensively copied around.
 			// This allocation avoids that, and results in a mesh similar to what we would have with one shadow.
-			int neededCpacity = verts.Count * 2;
+			int neededCapacity = verts.Count * 2;
 			// Reserving twice the current count up front avoids repeated growth while this pass
 			// appends.
-			if (verts.Capacity < neededCpacity)
-				verts.Capacity = neededCpacity;
+			if (verts.Capacity < neededCapacity)
+				verts.Capacity = neededCapacity;
 			
 			for (int i = start; i < end; ++i)
 			{
