@@ -217,10 +217,10 @@ public class GameOver : MonoBehaviour {
     {
         // Returns minutes:seconds:sub-second. The last field is the fraction of a second times 60,
         // not hundredths. Example: 75.5 gives 01:15:30.
-        int timem = (int)(value / 60);
-        int times = (int)(value - ( timem * 60));
-        int mos = (int)((value - (timem * 60) - times) * 60);
-        return timem.ToString("00") + ":" + times.ToString("00") + ":" + mos.ToString("00");
+        int minute = (int)(value / 60);
+        int second = (int)(value - ( minute * 60));
+        int mse = (int)((value - (minute * 60) - second) * 60);
+        return minute.ToString("00") + ":" + second.ToString("00") + ":" + mse.ToString("00");
     }
     void Break()
     {

@@ -122,10 +122,10 @@ public class Garage : ZallalinComponent
     private void SetCarSkin()
     {
         //更换轮胎和车漆
-        Texture tyIcon = Resources.Load(carDatas[nowPage].nowTyre.tyrePath) as Texture;
-        nowCar.GetComponent<CarInput>().wheelMaterial.SetTexture("_MainTex", tyIcon);
-        tyIcon = Resources.Load(carDatas[nowPage].nowColor.texturePath) as Texture;
-        nowCar.GetComponent<CarInput>().bodyMaterial.SetTexture("_MainTex", tyIcon);
+        Texture tex = Resources.Load(carDatas[nowPage].nowTyre.tyrePath) as Texture;
+        nowCar.GetComponent<CarInput>().wheelMaterial.SetTexture("_MainTex", tex);
+        tex = Resources.Load(carDatas[nowPage].nowColor.texturePath) as Texture;
+        nowCar.GetComponent<CarInput>().bodyMaterial.SetTexture("_MainTex", tex);
     }
 
     private void LoadCar()
@@ -229,40 +229,40 @@ public class Garage : ZallalinComponent
 
         if (data.Typekey == "engine")
         {
-            int speed1 = (int)Mathf.Clamp(carDatas[nowPage].speed + data.speed + carDatas[nowPage].nowNosParts.speed + carDatas[nowPage].nowTyre.speed, 20, 100);
-            int stabilize1 = (int)Mathf.Clamp(carDatas[nowPage].stabilize + data.stabilize + carDatas[nowPage].nowNosParts.stabilize + carDatas[nowPage].nowTyre.stabilize, 20, 100);
-            int nos1 = (int)Mathf.Clamp(carDatas[nowPage].nos + data.nos + carDatas[nowPage].nowNosParts.nos + carDatas[nowPage].nowTyre.nos, 20, 100);
-            this.speed.SetValue(speed, speed1, 1);
-            this.stable.SetValue(stabilize, stabilize1, 1);
-            this.nos.SetValue(nos, nos1, 1);
+            int newSpeed = (int)Mathf.Clamp(carDatas[nowPage].speed + data.speed + carDatas[nowPage].nowNosParts.speed + carDatas[nowPage].nowTyre.speed, 20, 100);
+            int newStabilize = (int)Mathf.Clamp(carDatas[nowPage].stabilize + data.stabilize + carDatas[nowPage].nowNosParts.stabilize + carDatas[nowPage].nowTyre.stabilize, 20, 100);
+            int newNos = (int)Mathf.Clamp(carDatas[nowPage].nos + data.nos + carDatas[nowPage].nowNosParts.nos + carDatas[nowPage].nowTyre.nos, 20, 100);
+            this.speed.SetValue(speed, newSpeed, 1);
+            this.stable.SetValue(stabilize, newStabilize, 1);
+            this.nos.SetValue(nos, newNos, 1);
         }
         if (data.Typekey == "nos")
         {
-            int speed1 = (int)Mathf.Clamp(carDatas[nowPage].speed + carDatas[nowPage].nowEngine.speed + data.speed + carDatas[nowPage].nowTyre.speed, 20, 100);
-            int stabilize1 = (int)Mathf.Clamp(carDatas[nowPage].stabilize + carDatas[nowPage].nowEngine.stabilize + data.stabilize + carDatas[nowPage].nowTyre.stabilize, 20, 100);
-            int nos1 = (int)Mathf.Clamp(carDatas[nowPage].nos + carDatas[nowPage].nowEngine.nos + data.nos + carDatas[nowPage].nowTyre.nos, 20, 100);
-            this.speed.SetValue(speed, speed1, 1);
-            this.stable.SetValue(stabilize, stabilize1, 1);
-            this.nos.SetValue(nos, nos1, 1);
+            int newSpeed = (int)Mathf.Clamp(carDatas[nowPage].speed + carDatas[nowPage].nowEngine.speed + data.speed + carDatas[nowPage].nowTyre.speed, 20, 100);
+            int newStabilize = (int)Mathf.Clamp(carDatas[nowPage].stabilize + carDatas[nowPage].nowEngine.stabilize + data.stabilize + carDatas[nowPage].nowTyre.stabilize, 20, 100);
+            int newNos = (int)Mathf.Clamp(carDatas[nowPage].nos + carDatas[nowPage].nowEngine.nos + data.nos + carDatas[nowPage].nowTyre.nos, 20, 100);
+            this.speed.SetValue(speed, newSpeed, 1);
+            this.stable.SetValue(stabilize, newStabilize, 1);
+            this.nos.SetValue(nos, newNos, 1);
         }
         if (data.Typekey == "tyre")
         {
-            int speed1 = (int)Mathf.Clamp(carDatas[nowPage].speed + carDatas[nowPage].nowEngine.speed + carDatas[nowPage].nowNosParts.speed + data.speed, 20, 100);
-            int stabilize1 = (int)Mathf.Clamp(carDatas[nowPage].stabilize + carDatas[nowPage].nowEngine.stabilize + carDatas[nowPage].nowNosParts.stabilize + data.stabilize, 20, 100);
-            int nos1 = (int)Mathf.Clamp(carDatas[nowPage].nos + carDatas[nowPage].nowEngine.nos + carDatas[nowPage].nowNosParts.nos + data.nos, 20, 100);
-            this.speed.SetValue(speed, speed1, 1);
-            this.stable.SetValue(stabilize, stabilize1, 1);
-            this.nos.SetValue(nos, nos1, 1);
+            int newSpeed = (int)Mathf.Clamp(carDatas[nowPage].speed + carDatas[nowPage].nowEngine.speed + carDatas[nowPage].nowNosParts.speed + data.speed, 20, 100);
+            int newStabilize = (int)Mathf.Clamp(carDatas[nowPage].stabilize + carDatas[nowPage].nowEngine.stabilize + carDatas[nowPage].nowNosParts.stabilize + data.stabilize, 20, 100);
+            int newNos = (int)Mathf.Clamp(carDatas[nowPage].nos + carDatas[nowPage].nowEngine.nos + carDatas[nowPage].nowNosParts.nos + data.nos, 20, 100);
+            this.speed.SetValue(speed, newSpeed, 1);
+            this.stable.SetValue(stabilize, newStabilize, 1);
+            this.nos.SetValue(nos, newNos, 1);
             //更换轮胎
-            Texture tyIcon = Resources.Load(data.tyrePath) as Texture;
-            nowCar.GetComponent<CarInput>().wheelMaterial.SetTexture("_MainTex", tyIcon);
+            Texture tex = Resources.Load(data.tyrePath) as Texture;
+            nowCar.GetComponent<CarInput>().wheelMaterial.SetTexture("_MainTex", tex);
 
         }
         // Paint matches on type, not Typekey, and changes only the body texture with no stats.
         if (data.type == "喷漆")
         {
-            Texture tyIcon = Resources.Load(data.texturePath) as Texture;
-            nowCar.GetComponent<CarInput>().bodyMaterial.SetTexture("_MainTex", tyIcon);
+            Texture tex = Resources.Load(data.texturePath) as Texture;
+            nowCar.GetComponent<CarInput>().bodyMaterial.SetTexture("_MainTex", tex);
 
         }
     }

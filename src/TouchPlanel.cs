@@ -36,7 +36,7 @@ public class TouchPlanel : MonoBehaviour
                     Toucher toucher = new Toucher();
                     toucher.touchId = Input.touches[i].fingerId;
                     toucher.startPosition = Input.touches[i].position;
-                    toucher.nowtime = Time.time;
+                    toucher.startTime = Time.time;
                     // An entry left by a cancelled touch of this finger is dropped first.
                     touchers.RemoveAll(t => t.touchId == toucher.touchId);
                     touchers.Add(toucher);
@@ -51,7 +51,7 @@ public class TouchPlanel : MonoBehaviour
                         {
                             // A swipe must end within 0.5 s and move over 50 pixels on one axis;
                             // the larger axis sets the direction.
-                            if (Time.time - touchers[j].nowtime < 0.5f)
+                            if (Time.time - touchers[j].startTime < 0.5f)
                             {
                                 Vector2 dis = Input.touches[i].position - touchers[j].startPosition;
                                 var xdis = Mathf.Abs(dis.x);
@@ -128,5 +128,5 @@ public class Toucher
 
     public Vector2 startPosition;
 
-    public float nowtime;
+    public float startTime;
 }
