@@ -123,6 +123,9 @@ public class AreaTrigger : MonoBehaviour
             {
                 if (maxy < coords[i].y) maxy = coords[i].y;
             }
+            // A flat polygon gets 1 unit of height so the trigger still has volume.
+            float miny = MinY;
+            if (Mathf.Abs(miny - maxy) < 0.01f) maxy = miny + 1f;
             return maxy;
         }
 
@@ -162,11 +165,8 @@ public class AreaTrigger : MonoBehaviour
         // convert into local coordinates
         v = transform.InverseTransformPoint(v);
 
-        // outside the height range; a flat polygon is one unit tall, as UpdateArea builds it
-        float miny = MinY;
-        float maxy = MaxY;
-        if (Mathf.Abs(miny - maxy) < 0.01f) maxy = miny + 1f;
-        if (v.y < miny || v.y > maxy) return false;
+        // outside the height range
+        if (v.y < MinY || v.y > MaxY) return false;
 
         // Runs after the height check, so fewer than three points is always outside.
         if (NbCoords < 3) return false; //invalid polygon.
@@ -283,12 +283,6 @@ public class AreaTrigger : MonoBehaviour
         float maxy = MaxY;
         float miny = MinY;
 
-        //small area?
-        if (Mathf.Abs(miny - maxy) < 0.01f)
-        {
-            // A flat polygon gets 1 unit of height so the trigger still has volume.
-            maxy = miny + 1f;
-        }
         float invVCount = 1.0f / vertexCount;
 
         for (int i = 0; i < vertexCount; i++)
